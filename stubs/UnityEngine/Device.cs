@@ -60,7 +60,7 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform => RuntimePlatform.Android;
 		public static string loadedLevelName { get; internal set; } = "";
-		public static bool quit { get; private set; }
+		public static bool quit { get; internal set; }
 		public static void LoadLevel(string name) => Engine.RequestLoad(name);
 		public static AsyncOperation LoadLevelAsync(string name) => Engine.RequestLoad(name);
 		public static void OpenURL(string url) => Console.WriteLine("open url: " + url);

@@ -63,7 +63,7 @@ namespace UnityEngine
 			foreach (GameObject o in objects) o.destroyed = true;
 			objects.Clear(); destroyQueue.Clear(); coroutines.Clear();
 			pendingScene = null; Time.time = 0; Time.realtimeSinceStartup = 0; Time.timeScale = 1; Time.fixedDeltaTime = 0.02f;
-			Application.loadedLevelName = ""; Input.Clear(); fixedTime = 0; frame = 0;
+			Application.loadedLevelName = ""; Application.quit = false; Input.Clear(); fixedTime = 0; frame = 0;
 		}
 
 		internal static AsyncOperation RequestLoad(string name)
@@ -168,10 +168,15 @@ namespace UnityEngine
 		{
 			MethodInfo m = Find(script.GetType(), name, args.Length);
 			if (m == null) return false;
-			object result = m.Invoke(script, args);
+			object result;
+			try { result = m.Invoke(script, args); }
+			catch (TargetInvocationException e) { Report(e.InnerException); return true; }
 			if (result is IEnumerator routine && (startRoutine || name == "Start")) StartCoroutine(script, routine);
 			return true;
 		}
+
+		// As in Unity, a script's exception is logged and the game goes on.
+		static void Report(Exception e) => Debug.LogError(e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n')[0].Trim());
 
 		static MethodInfo Find(Type type, string name, int args)
 		{
@@ -208,7 +213,10 @@ namespace UnityEngine
 				return;
 			}
 			c.stepFrame = frame;
-			if (!c.routine.MoveNext())
+			bool more;
+			try { more = c.routine.MoveNext(); }
+			catch (Exception e) { Report(e); more = false; }
+			if (!more)
 			{
 				Finish(c);
 				return;

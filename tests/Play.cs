@@ -1,0 +1,36 @@
+// Drives the game as the console does, from the scene builders, with PlayerPrefs in memory.
+using System;
+using System.IO;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Play
+{
+	static StringWriter output = new StringWriter();
+
+	// A fresh install (or the given prefs) starting on a scene.
+	public static void Start(string scene = "GameSelection", Action prefs = null)
+	{
+		Engine.Reset();
+		PlayerPrefs.file = null;
+		PlayerPrefs.DeleteAll();
+		IABAndroid.answerPaid = false;
+		Phone.background = false;
+		prefs?.Invoke();
+		Program.Register_Scenes();
+		Console.SetOut(output = new StringWriter());
+		Phone.Start(scene);
+		Run("wait 1");
+	}
+
+	// Runs console commands; returns what they printed.
+	public static string Run(params string[] commands)
+	{
+		int from = output.GetStringBuilder().Length;
+		foreach (string command in commands) Phone.Command(command);
+		return output.ToString().Substring(from);
+	}
+
+	public static string Text(string name) => GameObject.Find(name).GetComponent<TextMesh>().text;
+}
