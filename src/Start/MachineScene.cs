@@ -45,7 +45,6 @@ public static class MachineScene
 		progression = camera.AddComponent<Progression>();
 		Build_Sound(camera);
 		game.game_type_passed_in = game_type;
-		game.camera = camera;
 		ui.TRANS_CAMERA = camera.transform;
 		ui.FLURRY_PREFAB = Plugin<Flurry>("Flurry");
 		ui.IAB_PREFAB = Plugin<IABAndroidManager>("IABAndroidManager");
@@ -91,7 +90,6 @@ public static class MachineScene
 	static void Build_Machine()
 	{
 		Transform machine = global::Build.Empty("Machine", null, Vector3.zero).transform;
-		spawner.TRANS_MACHINE = machine;
 		game.OBJ_FLOOR_BUTTON = global::Build.Box("MBP_Floor", machine, new Vector3(0f, -0.05f, -0.4f), new Vector3(2.6f, 0.1f, 4f));
 		game.OBJ_PLOW = global::Build.Box("Plow", machine, new Vector3(0f, 0.15f, 1f), new Vector3(2.6f, 0.3f, 0.8f));
 		game.OBJ_PLOW.AddComponent<Rigidbody>();
@@ -108,7 +106,6 @@ public static class MachineScene
 
 		spawner.TRANS_COIN_SPAWN = global::Build.Empty("Coin_Spawn", machine, new Vector3(-0.78f, 0.1f, -1.9f)).transform;
 		spawner.TRANS_COIN_SPAWN.localEulerAngles = new Vector3(90f, 0f, 0f);
-		game.TRANS_COIN_SPAWNER = spawner.TRANS_COIN_SPAWN;
 		spawner.TRANS_GIANT_COIN_SPAWN = global::Build.Empty("Giant_Coin_Spawn", machine, new Vector3(0f, 0.3f, 1f)).transform;
 		spawner.TRANS_GIANT_COIN_SPAWN.localEulerAngles = new Vector3(90f, 0f, 0f);
 		spawner.STARTUP_LOCATION_OF_SPECIAL_COIN_01 = global::Build.Empty("Startup_Special_Coin_1", machine, new Vector3(-0.4f, 0.17f, -1f)).transform;

@@ -18,11 +18,6 @@ namespace UnityEngine
 		public Texture mainTexture;
 		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		public void SetColor(string property, Color value) => colors[property] = value;
-		internal Material Copy()
-		{
-			Material m = (Material)MemberwiseClone();
-			return m;
-		}
 	}
 
 	public class Renderer : Component

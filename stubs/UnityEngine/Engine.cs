@@ -44,6 +44,8 @@ namespace UnityEngine
 		static float fixedTime;
 		public static int frame;
 
+		public static bool loadPending => pendingScene != null;
+
 		public static void RegisterScene(string name, Action build) => scenes[name] = build;
 
 		// Marks the object and all below it as a prefab: a template outside the scene.
@@ -176,7 +178,7 @@ namespace UnityEngine
 		}
 
 		// As in Unity, a script's exception is logged and the game goes on.
-		static void Report(Exception e) => Debug.LogError(e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n')[0].Trim());
+		static void Report(Exception e) => Debug.LogError(e.GetType().Name + ": " + e.Message + " " + (e.StackTrace ?? "").Split('\n').Select(l => l.Trim()).FirstOrDefault(l => !l.StartsWith("at System.")));
 
 		static MethodInfo Find(Type type, string name, int args)
 		{
@@ -269,7 +271,7 @@ namespace UnityEngine
 				for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						if (!(t == typeof(MonoBehaviour)))
-							f.SetValue(n, f.GetValue(c) is Material m ? m.Copy() : f.GetValue(c));
+							f.SetValue(n, f.GetValue(c) is Material || f.GetValue(c) is PhysicMaterial ? ((Object)f.GetValue(c)).Copy() : f.GetValue(c));
 			}
 			foreach (Transform child in source.children) Copy(child, to.transform, map);
 			return to;

@@ -19,6 +19,8 @@ namespace UnityEngine
 		public override bool Equals(object o) => o is Object other ? this == other : o == null && IsNull(this);
 		public override int GetHashCode() => base.GetHashCode();
 		public override string ToString() => name;
+		// Each renderer and collider has its own material, as in Unity.
+		internal Object Copy() => (Object)MemberwiseClone();
 
 		public static Object Instantiate(Object original) => Engine.Instantiate(original, null, null);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Instantiate(original, position, rotation);

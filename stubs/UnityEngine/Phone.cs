@@ -31,6 +31,7 @@ namespace UnityEngine
 		static void Frames(int count)
 		{
 			for (int i = 0; i < count && !Application.quit; i++) Engine.Frame();
+			while (Engine.loadPending && !Application.quit) Engine.Frame();
 		}
 
 		static GameObject Live(string name)
@@ -144,14 +145,12 @@ namespace UnityEngine
 					Console.WriteLine("  text " + o.name + ": " + text.text.Replace("\n", " / "));
 			}
 			Camera camera = Camera.main;
-			string tappable = "";
-			foreach (GameObject o in Engine.objects.ToArray())
+			var tappable = Engine.objects.ToArray().Where(o =>
 			{
 				Vector3? p = o.live && o.collider ? ScreenPoint(o) : null;
-				if (p != null && Physics.Raycast(camera.ScreenPointToRay(p.Value), out RaycastHit hit, 100f) && hit.collider.gameObject == o)
-					tappable += " " + o.name;
-			}
-			Console.WriteLine("  tappable:" + tappable);
+				return p != null && Physics.Raycast(camera.ScreenPointToRay(p.Value), out RaycastHit hit, 100f) && hit.collider.gameObject == o;
+			}).GroupBy(o => o.name).Select(g => g.Count() > 1 ? g.Key + " x" + g.Count() : g.Key);
+			Console.WriteLine("  tappable: " + string.Join(" ", tappable));
 		}
 	}
 }

@@ -41,6 +41,7 @@ public class GameSelectionSceneBehavior : MonoBehaviour
 		{
 			m_IAB_obj = ( GameObject )Instantiate( IAB_PREFAB );
 		}
+		GameState.IAB_script.connect_references();
 
 		GameObject m_Tapjoy_obj = GameObject.Find("TapjoyAndroidManager");
 		if ( !m_Tapjoy_obj )
