@@ -116,8 +116,8 @@ public static class MachineScene
 		// The coin walls wait behind the machine, hidden, until a bonus raises them.
 		game.TRANS_HOLE_FILLERS = global::Build.Empty("Hole_Fillers", machine, new Vector3(0f, 0f, 1.2f)).transform;
 		game.OBJ_HOLE_FILLER_FLOOR = new GameObject[] {
-			global::Build.Box("Hole_Filler_Left", game.TRANS_HOLE_FILLERS, new Vector3(-1.35f, 0.1f, -1.2f), new Vector3(0.2f, 0.2f, 2.4f)),
-			global::Build.Box("Hole_Filler_Right", game.TRANS_HOLE_FILLERS, new Vector3(1.35f, 0.1f, -1.2f), new Vector3(0.2f, 0.2f, 2.4f)) };
+			global::Build.Box("Hole_Filler_Left", game.TRANS_HOLE_FILLERS, new Vector3(-1.1f, 0.1f, 0f), new Vector3(0.4f, 0.2f, 2.4f)),
+			global::Build.Box("Hole_Filler_Right", game.TRANS_HOLE_FILLERS, new Vector3(1.1f, 0.1f, 0f), new Vector3(0.4f, 0.2f, 2.4f)) };
 		game.TRANS_HOLE_FILLERS.gameObject.SetActiveRecursively(false);
 	}
 
@@ -254,8 +254,8 @@ public static class MachineScene
 		manager.TRANS_SELECTED_LOCK_BOX.gameObject.active = false;
 
 		// The sell area waits below the screen; Move_Sell_Area_Up raises its background to about y 0.
-		GameObject sell_area = global::Build.Empty("Sell_Area", panel, Px(0, -300, -40));
-		manager.OBJ_SELECTED_BACKGROUND = global::Build.Empty("Selected_Background", sell_area.transform, new Vector3(0f, -0.5f, 0f));
+		GameObject sell_area = global::Build.Empty("Sell_Area", panel, Px(0, -250, -40));
+		manager.OBJ_SELECTED_BACKGROUND = global::Build.Empty("Selected_Background", sell_area.transform, new Vector3(0f, -0.7f, 0f));
 		manager.OBJ_SELECTED_BACKGROUND.AddComponent<Renderer>();
 		Transform background = manager.OBJ_SELECTED_BACKGROUND.transform;
 		manager.OBJ_B_SELL = Button("Button_Sell", background, Px(180, 0), 90, 50, "Sell");

@@ -92,6 +92,7 @@ namespace UnityEngine
 				{
 					GameObject o = Live(word[1]), on = o ? Live(word[2]) : null;
 					if (!on) return;
+					o = Engine.objects.FindLast(x => x.name == word[1] && x.live); // of several, the newest is the one falling
 					Notify(o, "OnCollisionEnter", new Collision(on));
 					Frames(1);
 					return;
