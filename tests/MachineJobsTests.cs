@@ -6,11 +6,10 @@ using Xunit;
 // Jobs 5-9 of PLAN §5: machine start and welcome, dropping coins, pan and gutters, levels, coin regeneration.
 public class MachineJobsTests
 {
-	// Starts a machine with these saved ints (a bonus left over from another machine's levels is cleared first).
+	// Starts a machine with these saved ints.
 	static void Start(string machine, params (string key, int value)[] prefs) =>
 		Play.Start(machine, () =>
 		{
-			Progression.extra_limit_increase = 0;
 			foreach (var (key, value) in prefs) PlayerPrefs.SetInt(key, value);
 		});
 

@@ -17,6 +17,9 @@ public static class Play
 		PlayerPrefs.DeleteAll();
 		IABAndroid.answerPaid = false;
 		Phone.background = false;
+		GameState.sound_is_on = 1;
+		GameState.should_show_ads = true;
+		Progression.extra_limit_increase = 0;
 		prefs?.Invoke();
 		Program.Register_Scenes();
 		Console.SetOut(output = new StringWriter());
@@ -25,10 +28,13 @@ public static class Play
 	}
 
 	// Runs console commands; returns what they printed.
-	public static string Run(params string[] commands)
+	public static string Run(params string[] commands) => Printed(() => Array.ForEach(commands, Phone.Command));
+
+	// What the game prints while the action runs (a plugin's answer, say).
+	public static string Printed(Action action)
 	{
 		int from = output.GetStringBuilder().Length;
-		foreach (string command in commands) Phone.Command(command);
+		action();
 		return output.ToString().Substring(from);
 	}
 

@@ -1,23 +1,11 @@
 // The selection screen, locks and gifts, menus and shop, purchases, sounds and analytics, played as a player would.
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 public class SelectionJobsTests
 {
 	static bool Seen(string name) => GameObject.Find(name) != null;
-
-	// What the game prints while a plugin answers outside a console command.
-	static string Printed(Action action)
-	{
-		TextWriter before = Console.Out;
-		StringWriter printed = new StringWriter();
-		Console.SetOut(printed);
-		try { action(); }
-		finally { Console.SetOut(before); }
-		return printed.ToString();
-	}
 
 	// The logoff time the game compares field by field, set that many minutes before now.
 	static void Logoff(string type, int minutesAgo)
@@ -143,7 +131,6 @@ public class SelectionJobsTests
 		Assert.Contains("scene: GameSelection", Play.Run("key back", "wait 1"));
 		Assert.Contains("analytics: session ended", Play.Run("key back"));
 		Assert.True(Application.quit);
-		GameState.sound_is_on = 1;
 	}
 
 	[Fact]
@@ -159,14 +146,13 @@ public class SelectionJobsTests
 		Assert.Equal("Unlocked Valentine!", Play.Text("Text_Bought_Coins_Message"));
 		Assert.Equal(1, PlayerPrefs.GetInt("IAB_valentine"));
 
-		Assert.Contains("ads: banner removed", Printed(() => IABAndroid.purchaseProduct(InAppBilling.IAB_REMOVE_ADS)));
+		Assert.Contains("ads: banner removed", Play.Printed(() => IABAndroid.purchaseProduct(InAppBilling.IAB_REMOVE_ADS)));
 		Assert.Equal("No More Ads!", Play.Text("Text_Bought_Coins_Message"));
 		Assert.Contains("text Button_Menu: Menu", Play.Run("wait 2", "show"));
 		Assert.Equal(1, PlayerPrefs.GetInt("IAB_no_ads"));
 
 		Play.Run("tap Button_Menu", "tap Button_Change_Game", "wait 1", "swipe ChristmasModel 150 0", "wait 1");
 		Assert.True(Seen("ValentinesPlayButton") && !Seen("AdMobAndroidManager"));
-		GameState.should_show_ads = true;
 	}
 
 	[Fact]
@@ -238,7 +224,6 @@ public class SelectionJobsTests
 	{
 		Play.Start("GameSelection", () =>
 		{
-			Progression.extra_limit_increase = 0;
 			PlayerPrefs.SetInt("Christmas_total_coins", coins);
 			if (minutesAgo >= 0) Logoff("Christmas", minutesAgo);
 		});
