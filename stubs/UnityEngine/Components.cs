@@ -47,7 +47,7 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public float drag, mass = 1f;
-		public bool useConeFriction, isKinematic;
+		public bool useConeFriction;
 		public void MovePosition(Vector3 position) => transform.position = position;
 	}
 

@@ -255,7 +255,6 @@ namespace UnityEngine
 			map[from] = to;
 			map[source] = to.transform;
 			to.tag = from.tag;
-			to.layer = from.layer;
 			to.active = from.activeSelfState;
 			if (parent != null) to.transform.parent = parent;
 			to.transform.localPosition = source.localPosition;

@@ -58,7 +58,6 @@ namespace UnityEngine
 		internal bool awoken, started;
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-		public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == this);
 		public static void print(object message) => Debug.Log(message);
 	}
 
@@ -68,7 +67,6 @@ namespace UnityEngine
 		internal bool isPrefab, keepOnLoad;
 		bool activeSelf = true;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
@@ -84,7 +82,6 @@ namespace UnityEngine
 		public Collider collider => GetComponent<Collider>();
 		public ParticleEmitter particleEmitter => GetComponent<ParticleEmitter>();
 		public Camera camera => GetComponent<Camera>();
-		public AudioSource audio => GetComponent<AudioSource>();
 
 		// Live: it and all its parents are active, and it is in the scene.
 		internal bool live
@@ -148,7 +145,6 @@ namespace UnityEngine
 		public Quaternion localRotation { get => localRot; set => localRot = value; }
 		public Transform root => parent == null ? this : parent.root;
 		public int childCount => children.Count;
-		public Transform GetChild(int i) => children[i];
 
 		public Transform parent
 		{
@@ -199,7 +195,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 localEulerAngles { get => localRot.eulerAngles; set => localRot = Quaternion.Euler(value); }
 		public Vector3 forward => rotation * Vector3.forward;
-		public Vector3 up => rotation * Vector3.up;
 
 		public void Rotate(Vector3 euler) => localRot = localRot * Quaternion.Euler(euler);
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));

@@ -10,10 +10,8 @@ namespace UnityScript.Lang
 		public int length => items.Count;
 		public object this[int index] { get => items[index]; set => items[index] = value; }
 		public void Push(object value) => items.Add(value);
-		public void Add(object value) => items.Add(value);
 		public void Remove(object value) => items.Remove(value);
 		public void RemoveAt(int index) => items.RemoveAt(index);
-		public void Clear() => items.Clear();
 		public IEnumerator GetEnumerator() => items.ToArray().GetEnumerator();
 	}
 
