@@ -22,6 +22,34 @@ public static class Build
 		return obj;
 	}
 
+	// A text that is seen, not touched.
+	public static TextMesh Label(string name, Transform parent, Vector3 position, string text)
+	{
+		GameObject label = Empty(name, parent, position);
+		label.AddComponent<Renderer>();
+		TextMesh mesh = label.AddComponent<TextMesh>();
+		mesh.text = text;
+		return mesh;
+	}
+
+	// The scene's "Main Camera", tagged as the main one.
+	public static GameObject Camera(Vector3 position)
+	{
+		GameObject camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.transform.position = position;
+		camera.AddComponent<UnityEngine.Camera>();
+		return camera;
+	}
+
+	// A plugin prefab: an object with the plugin's component.
+	public static GameObject Plugin<T>(string name) where T : Component
+	{
+		GameObject plugin = new GameObject(name);
+		plugin.AddComponent<T>();
+		return Engine.Prefab(plugin);
+	}
+
 	// A text with a renderer and a box to touch.
 	public static TextMesh Text(string name, Transform parent, Vector3 position, string text = "")
 	{

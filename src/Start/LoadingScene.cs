@@ -5,10 +5,7 @@ public static class LoadingScene
 {
 	public static void Build()
 	{
-		GameObject camera = new GameObject("Main Camera");
-		camera.tag = "MainCamera";
-		camera.transform.position = new Vector3(0, 0, -10);
-		camera.AddComponent<Camera>();
+		global::Build.Camera(new Vector3(0, 0, -10));
 		Loading loading = new GameObject("Loading").AddComponent<Loading>();
 		loading.m_loading_background = Art("LoadingBackground", new Vector3(0, 0, 0), new Vector3(7, 11.6f, 0.1f));
 		loading.m_loading_progress = Art("LoadingProgress", new Vector3(-13, -3, -0.5f), new Vector3(2, 0.3f, 0.1f));

@@ -33,11 +33,8 @@ public static class MachineScene
 
 	public static void Build(string game_type)
 	{
-		GameObject camera = new GameObject("Main Camera");
-		camera.tag = "MainCamera";
-		camera.transform.position = CAMERA_POSITION;
+		GameObject camera = global::Build.Camera(CAMERA_POSITION);
 		camera.transform.localEulerAngles = CAMERA_ANGLES;
-		camera.AddComponent<Camera>();
 		camera.AddComponent<TimeScript>();
 		game = camera.AddComponent<GameState>();
 		ui = camera.AddComponent<InGameUserInterfaceBehavior>();
@@ -46,8 +43,8 @@ public static class MachineScene
 		Build_Sound(camera);
 		game.game_type_passed_in = game_type;
 		ui.TRANS_CAMERA = camera.transform;
-		ui.FLURRY_PREFAB = Plugin<Flurry>("Flurry");
-		ui.IAB_PREFAB = Plugin<IABAndroidManager>("IABAndroidManager");
+		ui.FLURRY_PREFAB = global::Build.Plugin<Flurry>("Flurry");
+		ui.IAB_PREFAB = global::Build.Plugin<IABAndroidManager>("IABAndroidManager");
 		ui.IAB_PREFAB.AddComponent<InAppBilling>();
 
 		Build_Prizes(COLLECTION_TYPES[System.Array.IndexOf(GameState.game_types, game_type)]);
@@ -393,15 +390,7 @@ public static class MachineScene
 		return art;
 	}
 
-	// A text that is seen, not touched.
-	static TextMesh Label(string name, Transform parent, Vector3 position, string text)
-	{
-		GameObject label = global::Build.Empty(name, parent, position);
-		label.AddComponent<Renderer>();
-		TextMesh mesh = label.AddComponent<TextMesh>();
-		mesh.text = text;
-		return mesh;
-	}
+	static TextMesh Label(string name, Transform parent, Vector3 position, string text) => global::Build.Label(name, parent, position, text);
 
 	// A box that things fall into.
 	static GameObject Trigger(string name, Transform parent, Vector3 position, Vector3 size)
@@ -429,14 +418,6 @@ public static class MachineScene
 		prompt.TEXT_MESSAGE = Label(name + "_Text", root.transform, Vector3.zero, message);
 		root.SetActiveRecursively(false);
 		return prompt;
-	}
-
-	// A plugin prefab, for when the selection screen has not made the plugin's object.
-	static GameObject Plugin<T>(string name) where T : Component
-	{
-		GameObject plugin = new GameObject(name);
-		plugin.AddComponent<T>();
-		return Engine.Prefab(plugin);
 	}
 
 	static AudioClip Clip(string name)

@@ -5,11 +5,8 @@ public static class SelectionScene
 {
 	public static void Build()
 	{
-		GameObject camera = new GameObject("Main Camera");
-		camera.tag = "MainCamera";
-		camera.transform.position = new Vector3(0, 3, -12);
+		GameObject camera = global::Build.Camera(new Vector3(0, 3, -12));
 		camera.transform.LookAt(new Vector3(0, -4, 0));
-		camera.AddComponent<Camera>();
 		GameSelectionCameraBehavior cameraBehavior = camera.AddComponent<GameSelectionCameraBehavior>();
 		Sound sound = camera.AddComponent<Sound>();
 		sound.AUDIO_SOURCE = camera.AddComponent<AudioSource>();
@@ -19,8 +16,8 @@ public static class SelectionScene
 
 		GameObject gui = global::Build.Empty("GameSelectionGUI", camera.transform, new Vector3(0, 0, 5));
 		GameSelectionGUIBehavior guiBehavior = gui.AddComponent<GameSelectionGUIBehavior>();
-		Message("Text_Bought_Coins_Message", gui.transform, 0.6f);
-		Message("Text_Communicating", gui.transform, 0.3f);
+		global::Build.Label("Text_Bought_Coins_Message", gui.transform, new Vector3(0, 0.6f, 0), "");
+		global::Build.Label("Text_Communicating", gui.transform, new Vector3(0, 0.3f, 0), "");
 		GameObject stats = global::Build.Empty("MachineStats", gui.transform, Vector3.zero);
 		guiBehavior.coinsTextAmount = global::Build.Text("CoinsAmount", stats.transform, new Vector3(-0.9f, -0.35f, 0));
 		guiBehavior.levelTextAmount = global::Build.Text("LevelAmount", stats.transform, new Vector3(0.9f, -0.35f, 0));
@@ -67,10 +64,10 @@ public static class SelectionScene
 		sceneBehavior.CHRISTMAS_BACKDROP = christmas.transform.Find("ChristmasBackdrop").gameObject;
 		sceneBehavior.VALENTINE_BACKDROP = valentines.transform.Find("ValentinesBackdrop").gameObject;
 		sceneBehavior.EASTER_BACKDROP = easter.transform.Find("EasterBackdrop").gameObject;
-		sceneBehavior.ADMOB_PREFAB = Plugin<AdMobAndroidManager>("AdMobAndroidManager");
-		sceneBehavior.FLURRY_PREFAB = Plugin<Flurry>("Flurry");
-		sceneBehavior.TAPJOY_PREFAB = Plugin<TapjoyAndroidManager>("TapjoyAndroidManager");
-		sceneBehavior.IAB_PREFAB = Plugin<IABAndroidManager>("IABAndroidManager");
+		sceneBehavior.ADMOB_PREFAB = global::Build.Plugin<AdMobAndroidManager>("AdMobAndroidManager");
+		sceneBehavior.FLURRY_PREFAB = global::Build.Plugin<Flurry>("Flurry");
+		sceneBehavior.TAPJOY_PREFAB = global::Build.Plugin<TapjoyAndroidManager>("TapjoyAndroidManager");
+		sceneBehavior.IAB_PREFAB = global::Build.Plugin<IABAndroidManager>("IABAndroidManager");
 		sceneBehavior.IAB_PREFAB.AddComponent<InAppBilling>();
 
 		GameSelectionCoinsFieldBehavior field = new GameObject("CoinsField").AddComponent<GameSelectionCoinsFieldBehavior>();
@@ -90,24 +87,10 @@ public static class SelectionScene
 		return group;
 	}
 
-	static void Message(string name, Transform gui, float y)
-	{
-		GameObject message = global::Build.Empty(name, gui, new Vector3(0, y, 0));
-		message.AddComponent<Renderer>();
-		message.AddComponent<TextMesh>();
-	}
-
 	static GameObject Arrow(string name, Transform gui, float x, string text)
 	{
 		GameObject arrow = global::Build.Text(name, gui, new Vector3(x, 1.6f, 0), text).gameObject;
 		arrow.transform.localScale = new Vector3(0.4f, 0.4f, 0.1f);
 		return arrow;
-	}
-
-	static GameObject Plugin<T>(string name) where T : Component
-	{
-		GameObject plugin = new GameObject(name);
-		plugin.AddComponent<T>();
-		return Engine.Prefab(plugin);
 	}
 }
