@@ -13,16 +13,6 @@ public class MachineJobsTests
 			foreach (var (key, value) in prefs) PlayerPrefs.SetInt(key, value);
 		});
 
-	// The saved logoff time, set back field by field from the device clock, as Get_Minutes_Passed compares it.
-	static void Logoff(string machine, int months, int days, int hours, int minutes)
-	{
-		DateTime now = DateTime.Now;
-		PlayerPrefs.SetInt(machine + "_logoff_month", now.Month - months);
-		PlayerPrefs.SetInt(machine + "_logoff_day", now.Day - days);
-		PlayerPrefs.SetInt(machine + "_logoff_hour", now.Hour - hours);
-		PlayerPrefs.SetInt(machine + "_logoff_minute", now.Minute - minutes);
-	}
-
 	static float CameraX => Camera.main.transform.position.x;
 	static int Pieces => GameState.spawner_script.Get_Total_Coins();
 	static int Dots => GameState.game_script.A_COIN_DOT_RENDERERS.Count(dot => dot.enabled);
@@ -194,7 +184,7 @@ public class MachineJobsTests
 	[Fact]
 	public void Job9_coins_come_back_offline_by_the_clock_and_online_by_the_timer()
 	{
-		Play.Start("Christmas", () => { PlayerPrefs.SetInt("Christmas_total_coins", 10); Logoff("Christmas", 0, 0, 0, 30); });
+		Play.Start("Christmas", () => { PlayerPrefs.SetInt("Christmas_total_coins", 10); Play.Logoff("Christmas", 0, 0, 0, 30); });
 		Assert.Equal("While you were offline\nyou gained 3 Coins.", Play.Text("Text_Coins_Gained"));
 		Assert.Equal(13, PlayerPrefs.GetInt("Christmas_total_coins"));
 		Play.Run("tap Button_Continue");
@@ -208,7 +198,7 @@ public class MachineJobsTests
 	{
 		Start("Valentines", ("Valentines_total_coins", 10));
 		Play.Run("tap Button_Continue", "pause", "wait 3600");
-		Logoff("Valentines", 0, 0, 1, 0);
+		Play.Logoff("Valentines", 0, 0, 1, 0);
 		Play.Run("resume", "wait 1.5");
 		Assert.Equal(-7f, CameraX);
 		Assert.Equal("While you were offline\nyou gained 6 Coins.", Play.Text("Text_Coins_Gained"));
@@ -242,7 +232,7 @@ public class MachineJobsTests
 	[InlineData(1, 1, 0, 0, 24 * 60)]
 	public void Minutes_away_count_across_hours_and_days_up_to_one_day(int months, int days, int hours, int minutes, int passed)
 	{
-		TimeScript clock = Clock(() => Logoff("Christmas", months, days, hours, minutes));
+		TimeScript clock = Clock(() => Play.Logoff("Christmas", months, days, hours, minutes));
 		Assert.Equal(passed, clock.Get_Minutes_Passed());
 	}
 
@@ -262,7 +252,7 @@ public class MachineJobsTests
 	[InlineData(10, -20, 0)]
 	public void Coins_gained_offline_stop_at_the_regeneration_limit(int saved, int minutes_away, int gained)
 	{
-		Clock(() => { PlayerPrefs.SetInt("Christmas_total_coins", saved); Logoff("Christmas", 0, 0, 0, minutes_away); });
+		Clock(() => { PlayerPrefs.SetInt("Christmas_total_coins", saved); Play.Logoff("Christmas", 0, 0, 0, minutes_away); });
 		Assert.Equal(gained, GameState.CalculateCoinsGainedFromRegenRate());
 	}
 }

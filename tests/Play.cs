@@ -39,4 +39,14 @@ public static class Play
 	}
 
 	public static string Text(string name) => GameObject.Find(name).GetComponent<TextMesh>().text;
+
+	// The saved logoff time, set back field by field from the device clock, as Get_Minutes_Passed compares it.
+	public static void Logoff(string machine, int months, int days, int hours, int minutes)
+	{
+		DateTime now = DateTime.Now;
+		PlayerPrefs.SetInt(machine + "_logoff_month", now.Month - months);
+		PlayerPrefs.SetInt(machine + "_logoff_day", now.Day - days);
+		PlayerPrefs.SetInt(machine + "_logoff_hour", now.Hour - hours);
+		PlayerPrefs.SetInt(machine + "_logoff_minute", now.Minute - minutes);
+	}
 }

@@ -1,21 +1,10 @@
 // The selection screen, locks and gifts, menus and shop, purchases, sounds and analytics, played as a player would.
-using System;
 using UnityEngine;
 using Xunit;
 
 public class SelectionJobsTests
 {
 	static bool Seen(string name) => GameObject.Find(name) != null;
-
-	// The logoff time the game compares field by field, set that many minutes before now.
-	static void Logoff(string type, int minutesAgo)
-	{
-		DateTime now = DateTime.Now;
-		PlayerPrefs.SetInt(type + "_logoff_month", now.Month);
-		PlayerPrefs.SetInt(type + "_logoff_day", now.Day);
-		PlayerPrefs.SetInt(type + "_logoff_hour", now.Hour);
-		PlayerPrefs.SetInt(type + "_logoff_minute", now.Minute - minutesAgo);
-	}
 
 	// A player who has had the returning player's gifts checked already.
 	static void Checked()
@@ -33,7 +22,7 @@ public class SelectionJobsTests
 			PlayerPrefs.SetString("last_game_played", "Valentines");
 			PlayerPrefs.SetInt("Valentines_total_coins", 20);
 			PlayerPrefs.SetInt("flowers_cbonus", 2);
-			Logoff("Valentines", 45);
+			Play.Logoff("Valentines", 0, 0, 0, 45);
 			PlayerPrefs.SetInt("Valentines_current_xp", 300);
 			PlayerPrefs.SetInt("Christmas_current_xp", 170);
 			PlayerPrefs.SetInt("Valentines_collectable00", 3);
@@ -225,7 +214,7 @@ public class SelectionJobsTests
 		Play.Start("GameSelection", () =>
 		{
 			PlayerPrefs.SetInt("Christmas_total_coins", coins);
-			if (minutesAgo >= 0) Logoff("Christmas", minutesAgo);
+			if (minutesAgo >= 0) Play.Logoff("Christmas", 0, 0, 0, minutesAgo);
 		});
 		Assert.Equal(shown, Play.Text("CoinsAmount"));
 	}
