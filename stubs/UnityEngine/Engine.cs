@@ -267,31 +267,37 @@ namespace UnityEngine
 				n.gameObject = to;
 				to.components.Add(n);
 				map[c] = n;
-				for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
-					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (!(t == typeof(MonoBehaviour)))
-							f.SetValue(n, f.GetValue(c) is Material || f.GetValue(c) is PhysicMaterial ? ((Object)f.GetValue(c)).Copy() : f.GetValue(c));
+				foreach (FieldInfo f in Fields(c.GetType()))
+					f.SetValue(n, f.GetValue(c) is Material || f.GetValue(c) is PhysicMaterial ? ((Object)f.GetValue(c)).Copy() : f.GetValue(c));
 			}
 			foreach (Transform child in source.children) Copy(child, to.transform, map);
 			return to;
 		}
 
+		// A component's own fields, below Component and without MonoBehaviour's bookkeeping.
+		static IEnumerable<FieldInfo> Fields(Type type)
+		{
+			for (Type t = type; t != typeof(Component); t = t.BaseType)
+				if (t != typeof(MonoBehaviour))
+					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						yield return f;
+		}
+
 		// Fields of a copy that point into the copied hierarchy point to the copies.
 		static void Repoint(Component c, Dictionary<Object, Object> map)
 		{
-			for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			foreach (FieldInfo f in Fields(c.GetType()))
+			{
+				object value = f.GetValue(c);
+				if (value is Object o && !ReferenceEquals(o, null) && map.TryGetValue(o, out Object to)) f.SetValue(c, to);
+				else if (value is Object[] array && array.Any(e => !ReferenceEquals(e, null) && map.ContainsKey(e)))
 				{
-					object value = f.GetValue(c);
-					if (value is Object o && !ReferenceEquals(o, null) && map.TryGetValue(o, out Object to)) f.SetValue(c, to);
-					else if (value is Object[] array && array.Any(e => !ReferenceEquals(e, null) && map.ContainsKey(e)))
-					{
-						Array copy = (Array)array.Clone();
-						for (int i = 0; i < array.Length; i++)
-							if (!ReferenceEquals(array[i], null) && map.TryGetValue(array[i], out Object e)) copy.SetValue(e, i);
-						f.SetValue(c, copy);
-					}
+					Array copy = (Array)array.Clone();
+					for (int i = 0; i < array.Length; i++)
+						if (!ReferenceEquals(array[i], null) && map.TryGetValue(array[i], out Object e)) copy.SetValue(e, i);
+					f.SetValue(c, copy);
 				}
+			}
 		}
 	}
 }
