@@ -24,6 +24,8 @@ public class MachineJobsTests
 		Assert.Equal(-7f, CameraX);
 		Assert.Equal("You already have\nmore coins than the Coin\nRegeneration Limit.", Play.Text("Text_Coins_Gained"));
 		Assert.Equal(("9 Minutes", "30 Seconds", "40 Coins"), (Play.Text("Text_Offline_Rate"), Play.Text("Text_Online_Rate"), Play.Text("Text_Coin_Income_Rules_2")));
+		Play.Run("swipe Button_Continue 160 120"); // held over Continue, then off to Why: Continue goes back to black
+		Assert.Equal(Color.black, GameObject.Find("Button_Continue").renderer.material.color);
 		Assert.Contains("Prompt_Why_Text", Play.Run("tap Button_Why", "show"));
 		Play.Run("tap Button_Continue");
 		Assert.Equal(0f, CameraX);

@@ -17,6 +17,7 @@ public static class Play
 		PlayerPrefs.DeleteAll();
 		IABAndroid.answerPaid = false;
 		Phone.background = false;
+		Screen.height = 800;
 		GameState.sound_is_on = 1;
 		GameState.should_show_ads = true;
 		Progression.extra_limit_increase = 0;

@@ -154,6 +154,14 @@ public class PrizesAndEffectsTests
 	}
 
 	[Fact]
+	public void Easter_on_a_tall_screen_without_ads_raises_the_sell_area_to_its_own_height()
+	{
+		Play.Start("Easter", () => { Screen.height = 854; GameState.should_show_ads = false; Counts("Easter", "1111"); });
+		Play.Run("tap Button_Continue", "wait 1", "tap Button_Prizes", "tap Count_EggsOne_1");
+		Assert.Equal(-0.1710334f, GameState.collections_manager_script.OBJ_SELECTED_BACKGROUND.transform.localPosition.y);
+	}
+
+	[Fact]
 	public void Loading_drops_pieces_out_of_bounds_and_stops_at_an_unknown_prize()
 	{
 		Play.Start("Christmas", () =>

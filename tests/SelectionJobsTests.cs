@@ -103,6 +103,8 @@ public class SelectionJobsTests
 		Play.Run("tap ChristmasPlayButton", "wait 1", "tap Button_Continue", "tap Button_Menu", "tap Button_Sound");
 		Assert.Contains("text Sound_Off_Text: Off", Play.Run("show"));
 		Assert.Equal(0, PlayerPrefs.GetInt("sound_onoff", 1));
+		Play.Run("swipe Button_Sound 0 -500"); // the finger slides off the button: one toggle, not one a frame
+		Assert.Equal(1, PlayerPrefs.GetInt("sound_onoff", 0));
 		Assert.Contains("text Button_Menu: Menu", Play.Run("tap Button_Resume", "show"));
 
 		Play.Run("tap Button_Shop");

@@ -388,7 +388,7 @@ public class  GameState : MonoBehaviour
 				
 				if (!should_show_ads)
 				{
-					collections_manager_script.ADS_SELECTED_BACKGROUND_POS_Y_VALENTINE[1] = -0.1710334f;
+					collections_manager_script.ADS_SELECTED_BACKGROUND_POS_Y_EASTER[1] = -0.1710334f;
 					collections_manager_script.COLLECTION_SCROLL_BOUNDRY_MAX_Y = 3.40433f;
 				}
 			}

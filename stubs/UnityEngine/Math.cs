@@ -143,6 +143,10 @@ namespace UnityEngine
 		public static Color black => new Color(0, 0, 0, 1);
 		public static Color white => new Color(1, 1, 1, 1);
 		public static Color green => new Color(0, 1, 0, 1);
+		public static bool operator ==(Color a, Color b) => a.r == b.r && a.g == b.g && a.b == b.b && a.a == b.a;
+		public static bool operator !=(Color a, Color b) => !(a == b);
+		public override bool Equals(object o) => o is Color c && this == c;
+		public override int GetHashCode() => r.GetHashCode() ^ g.GetHashCode() ^ b.GetHashCode() ^ a.GetHashCode();
 	}
 
 	public static class Mathf

@@ -100,6 +100,7 @@ public class OptionsMenuPopupBehavior : MonoBehaviour
             if (!GameState.testing_in_editor) {
                 touch = Input.GetTouch(0);
             }
+            button_state = 0;
             if (InputTools.Raycast_Hit_Something(touch)) {
                 if (InputTools.Phase_is_Began(touch)) {
                     last_button_touched = InputTools.hit_object;

@@ -897,9 +897,9 @@ public partial class Spawner : MonoBehaviour
 			cnt = checked(cnt + 1);
 			Coin coin_script = (Coin)coin.GetComponent(typeof(Coin));
 			Transform coin_trans = coin.transform;
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_sp_coin_type"), (object)i), coin_script.m_coin_type);
-			PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_sp_coin_x"), (object)i), coin_trans.position.x);
-			PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_sp_coin_z"), (object)i), coin_trans.position.z);
+			PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_sp_coin_type"), (object)(cnt - 1)), coin_script.m_coin_type);
+			PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_sp_coin_x"), (object)(cnt - 1)), coin_trans.position.x);
+			PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_sp_coin_z"), (object)(cnt - 1)), coin_trans.position.z);
 		}
 		PlayerPrefs.SetInt(RuntimeServices.op_Addition(GameState.game_type, "_sp_coins_saved"), cnt);
 	}

@@ -179,7 +179,10 @@ public class WelcomeScreen : MonoBehaviour
         m_original_button_cancelled = false;
         if (touched_object == OBJ_B_CONTINUE)
         {
-            m_original_button_color = RENDERER_T_CONTINUE.material.color;
+            if (RENDERER_T_CONTINUE.material.color != DOWN_COLOR)
+            {
+                m_original_button_color = RENDERER_T_CONTINUE.material.color;
+            }
             RENDERER_T_CONTINUE.material.color = DOWN_COLOR;
         }
 
