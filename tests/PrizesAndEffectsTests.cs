@@ -1,4 +1,4 @@
-// Jobs 10 (prizes and collections), 11 (save and restore), 14 (machine effects) and 15 (tutorials), played from the console.
+// Prizes and collections, saving and restoring, machine effects and tutorials, played from the console.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -42,7 +42,7 @@ public class PrizesAndEffectsTests
 	[InlineData("Christmas", "Stars", "Sell Star for 10 Coins.", "stars_cbonus")]
 	[InlineData("Valentines", "Flowers", "Sell Flowers for 10 Coins.", "flowers_cbonus")]
 	[InlineData("Easter", "EggsOne", "Sell Egg for 10 Coins.", "eggsone_cbonus")]
-	public void Job10_a_collected_prize_completes_a_tier_and_selling_it_locks_the_tier_again(string machine, string set, string sell, string bonus)
+	public void a_collected_prize_completes_a_tier_and_selling_it_locks_the_tier_again(string machine, string set, string sell, string bonus)
 	{
 		Play.Start(machine, () => Counts(machine, "0111"));
 		Collection collection = GameObject.Find("Collection_" + set).GetComponent<Collection>();
@@ -76,7 +76,7 @@ public class PrizesAndEffectsTests
 	[InlineData("Christmas", "Stars")]
 	[InlineData("Valentines", "Flowers")]
 	[InlineData("Easter", "EggsOne")]
-	public void Job11_special_coins_and_prizes_saved_on_pause_come_back_on_the_next_start(string machine, string set)
+	public void special_coins_and_prizes_saved_on_pause_come_back_on_the_next_start(string machine, string set)
 	{
 		Play.Start(prefs: () =>
 		{
@@ -99,7 +99,7 @@ public class PrizesAndEffectsTests
 	}
 
 	[Fact]
-	public void Job14_walls_rise_and_drop_a_giant_coin_shakes_the_machine_and_a_shower_brings_coins()
+	public void walls_rise_and_drop_a_giant_coin_shakes_the_machine_and_a_shower_brings_coins()
 	{
 		Play.Start("Christmas", () => Saved_Coins("Christmas", (3, -0.5f, -1f), (2, 0.5f, -1f), (1, 0f, -1f)));
 		Play.Run("tap Button_Continue", "wait 1");
@@ -122,7 +122,7 @@ public class PrizesAndEffectsTests
 	}
 
 	[Fact]
-	public void Job15_the_single_drop_tip_pauses_the_game_until_a_tap()
+	public void the_single_drop_tip_pauses_the_game_until_a_tap()
 	{
 		Play.Start("Valentines");
 		Play.Run("tap Button_Continue", "wait 1");

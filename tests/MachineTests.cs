@@ -3,8 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 5-9 of PLAN §5: machine start and welcome, dropping coins, pan and gutters, levels, coin regeneration.
-public class MachineJobsTests
+// The machine: start and welcome, dropping coins, pan and gutters, levels, coin regeneration.
+public class MachineTests
 {
 	// Starts a machine with these saved ints.
 	static void Start(string machine, params (string key, int value)[] prefs) =>
@@ -18,7 +18,7 @@ public class MachineJobsTests
 	static int Dots => GameState.game_script.A_COIN_DOT_RENDERERS.Count(dot => dot.enabled);
 
 	[Fact]
-	public void Job5_fresh_install_welcomes_with_income_rules_and_seeds_the_machine()
+	public void fresh_install_welcomes_with_income_rules_and_seeds_the_machine()
 	{
 		Start("Christmas");
 		Assert.Equal(-7f, CameraX);
@@ -47,7 +47,7 @@ public class MachineJobsTests
 	}
 
 	[Fact]
-	public void Job6_each_tap_on_the_drop_area_drops_a_coin_until_the_four_dots_are_used()
+	public void each_tap_on_the_drop_area_drops_a_coin_until_the_four_dots_are_used()
 	{
 		Start("Christmas");
 		Play.Run("tap Button_Continue");
@@ -82,7 +82,7 @@ public class MachineJobsTests
 	}
 
 	[Fact]
-	public void Job7_coins_in_the_pan_pay_with_combos_and_coins_in_the_gutter_are_lost()
+	public void coins_in_the_pan_pay_with_combos_and_coins_in_the_gutter_are_lost()
 	{
 		Start("Christmas");
 		Play.Run("tap Button_Continue");
@@ -148,7 +148,7 @@ public class MachineJobsTests
 	}
 
 	[Fact]
-	public void Job8_a_level_up_shows_its_message_the_next_requirement_and_saves_the_XP()
+	public void a_level_up_shows_its_message_the_next_requirement_and_saves_the_XP()
 	{
 		Start("Christmas", ("Christmas_current_xp", 165));
 		Play.Run("tap Button_Continue");
@@ -184,7 +184,7 @@ public class MachineJobsTests
 	}
 
 	[Fact]
-	public void Job9_coins_come_back_offline_by_the_clock_and_online_by_the_timer()
+	public void coins_come_back_offline_by_the_clock_and_online_by_the_timer()
 	{
 		Play.Start("Christmas", () => { PlayerPrefs.SetInt("Christmas_total_coins", 10); Play.Logoff("Christmas", 0, 0, 0, 30); });
 		Assert.Equal("While you were offline\nyou gained 3 Coins.", Play.Text("Text_Coins_Gained"));

@@ -2,7 +2,7 @@
 using UnityEngine;
 using Xunit;
 
-public class SelectionJobsTests
+public class SelectionScreenTests
 {
 	static bool Seen(string name) => GameObject.Find(name) != null;
 
