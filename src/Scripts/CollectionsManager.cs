@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class CollectionsManager : MonoBehaviour
@@ -45,7 +43,7 @@ public class CollectionsManager : MonoBehaviour
 
 	public GameObject OBJ_UNLOCKED_TEXT_BACKGROUND;
 
-	public global::UnityScript.Lang.Array a_obj_trinkets_in_play_area;
+	public UnityScript.Lang.Array a_obj_trinkets_in_play_area;
 
 	public Transform TRANS_TRINKET_SPAWN;
 
@@ -77,7 +75,7 @@ public class CollectionsManager : MonoBehaviour
 
 	private int m_index_getting_unlocked;
 
-	public global::UnityScript.Lang.Array a_indices_trinkets_in_play_area;
+	public UnityScript.Lang.Array a_indices_trinkets_in_play_area;
 
 	private float LOAD_MIN_X;
 
@@ -133,7 +131,7 @@ public class CollectionsManager : MonoBehaviour
 
 	public CollectionsManager()
 	{
-		a_obj_trinkets_in_play_area = new global::UnityScript.Lang.Array();
+		a_obj_trinkets_in_play_area = new UnityScript.Lang.Array();
 		COLLECTION_SIZE = 4;
 		COLLECTION_SCROLL_BOUNDRY_MIN_Y = 0.76f;
 		COLLECTION_SCROLL_BOUNDRY_MAX_Y = 3.6f;
@@ -141,7 +139,7 @@ public class CollectionsManager : MonoBehaviour
 		position_frame_before_last = new Vector2(0f, 0f);
 		position_last_frame = new Vector2(0f, 0f);
 		position_this_frame = new Vector2(0f, 0f);
-		a_indices_trinkets_in_play_area = new global::UnityScript.Lang.Array();
+		a_indices_trinkets_in_play_area = new UnityScript.Lang.Array();
 		LOAD_MIN_X = -1.1f;
 		LOAD_MAX_X = 1.1f;
 		LOAD_MIN_Y = -0.5f;
@@ -239,7 +237,7 @@ public class CollectionsManager : MonoBehaviour
 		base.enabled = true;
 		yield return new WaitForSeconds(0.35f);
 		OBJ_REWARD_UNLOCKED.SetActiveRecursively(true);
-		TEXT_UNLOCKED.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Tier ", tier), " of 6 unlocked!");
+		TEXT_UNLOCKED.text = "Tier " + tier + " of 6 unlocked!";
 		Color reward_color = OBJ_REWARD_UNLOCKED.renderer.material.color;
 		reward_color.a = 1f;
 		OBJ_REWARD_UNLOCKED.renderer.material.color = reward_color;
@@ -311,7 +309,7 @@ public class CollectionsManager : MonoBehaviour
 	{
 		for (int i = 0; i < a_obj_trinkets_in_play_area.length; i = checked(i + 1))
 		{
-			if (RuntimeServices.EqualityOperator(trinket, a_obj_trinkets_in_play_area[i]))
+			if (trinket == (GameObject)a_obj_trinkets_in_play_area[i])
 			{
 				Vector2 trinket_values = (Vector2)a_indices_trinkets_in_play_area[i];
 				int set_value = checked((int)trinket_values.x);
@@ -337,7 +335,7 @@ public class CollectionsManager : MonoBehaviour
 	{
 		for (int num = 0; num < a_obj_trinkets_in_play_area.length; num++)
 		{
-			if (RuntimeServices.EqualityOperator(trinket, a_obj_trinkets_in_play_area[num]))
+			if (trinket == (GameObject)a_obj_trinkets_in_play_area[num])
 			{
 				global::UnityEngine.Vector2 vector = (global::UnityEngine.Vector2)a_indices_trinkets_in_play_area[num];
 				a_obj_trinkets_in_play_area.RemoveAt(num);
@@ -349,7 +347,7 @@ public class CollectionsManager : MonoBehaviour
 
 	public virtual void Add_To_Collection(int set_value, int member_value)
 	{
-		object obj = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_collectable"), set_value.ToString()), member_value.ToString());
+		object obj = GameState.game_type + "_collectable" + set_value.ToString() + member_value.ToString();
 		int num = sTools.Get_Pref((string)obj, 0);
 		PlayerPrefs.SetInt((string)obj, checked(num + 1));
 		Collection collection = COLLECTIONS_ARRAY[set_value];
@@ -358,7 +356,7 @@ public class CollectionsManager : MonoBehaviour
 
 	public virtual void Remove_From_Collection(int set_value, int member_value)
 	{
-		object obj = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_collectable"), set_value.ToString()), member_value.ToString());
+		object obj = GameState.game_type + "_collectable" + set_value.ToString() + member_value.ToString();
 		int num = sTools.Get_Pref((string)obj, 0);
 		PlayerPrefs.SetInt((string)obj, checked(num - 1));
 	}
@@ -368,13 +366,13 @@ public class CollectionsManager : MonoBehaviour
 		int num = checked(COLLECTIONS_ARRAY.Length * COLLECTION_SIZE);
 		for (int num2 = 0; num2 < num; num2++)
 		{
-			object obj = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_collectable"), (int)num2 / COLLECTION_SIZE), string.Empty), num2 % COLLECTION_SIZE);
+			object obj = GameState.game_type + "_collectable" + (int)num2 / COLLECTION_SIZE + string.Empty + num2 % COLLECTION_SIZE;
 			int num3 = sTools.Get_Pref((string)obj, 0);
 			int num4 = checked(num2 / COLLECTION_SIZE);
 			global::Collection collection = COLLECTIONS_ARRAY[num4];
 			collection.StartCoroutine_Auto(collection.Attach_Lock_Icon());
 			collection.m_collection_index = num4;
-			collection.A_COLLECTABLES_TEXT[num2 % COLLECTION_SIZE].text = RuntimeServices.op_Addition("x", num3);
+			collection.A_COLLECTABLES_TEXT[num2 % COLLECTION_SIZE].text = "x" + num3;
 		}
 	}
 
@@ -383,10 +381,10 @@ public class CollectionsManager : MonoBehaviour
 		int num = checked(COLLECTIONS_ARRAY.Length * COLLECTION_SIZE);
 		for (int i = 0; i < num; i = checked(i + 1))
 		{
-			object obj = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_collectable"), checked(i / COLLECTION_SIZE)), string.Empty), checked(i % COLLECTION_SIZE));
+			object obj = GameState.game_type + "_collectable" + checked(i / COLLECTION_SIZE) + string.Empty + checked(i % COLLECTION_SIZE);
 			int value = sTools.Get_Pref((string)obj, 0);
 			int num2 = checked(i / COLLECTION_SIZE);
-			COLLECTIONS_ARRAY[num2].A_COLLECTABLES_TEXT[checked(i % COLLECTION_SIZE)].text = RuntimeServices.op_Addition("x", value);
+			COLLECTIONS_ARRAY[num2].A_COLLECTABLES_TEXT[checked(i % COLLECTION_SIZE)].text = "x" + value;
 		}
 	}
 
@@ -683,35 +681,30 @@ public class CollectionsManager : MonoBehaviour
 				UnityEngine.Debug.Log("WARNING a_indices_trinkets_in_play_area.length > a_obj_trinkets_in_play_area.length");
 				break;
 			}
-			object obj = a_obj_trinkets_in_play_area[i];
-			if (!(obj is GameObject))
-			{
-				obj = RuntimeServices.Coerce(obj, typeof(GameObject));
-			}
-			GameObject gameObject = (GameObject)obj;
+			GameObject gameObject = (GameObject)a_obj_trinkets_in_play_area[i];
 			global::UnityEngine.Transform transform = gameObject.transform;
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_trink_set"), i), checked((int)vector.x));
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_trink_member"), i), checked((int)vector.y));
-			PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_trink_pos_x"), i), transform.position.x);
-			PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_trink_pos_y"), i), transform.position.y);
-			PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_trink_pos_z"), i), transform.position.z);
-			PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_trink_angle_x"), i), transform.eulerAngles.x);
-			PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_trink_angle_y"), i), transform.eulerAngles.y);
-			PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_trink_angle_z"), i), transform.eulerAngles.z);
+			PlayerPrefs.SetInt(GameState.game_type + "_s_trink_set" + i, checked((int)vector.x));
+			PlayerPrefs.SetInt(GameState.game_type + "_s_trink_member" + i, checked((int)vector.y));
+			PlayerPrefs.SetFloat(GameState.game_type + "_s_trink_pos_x" + i, transform.position.x);
+			PlayerPrefs.SetFloat(GameState.game_type + "_s_trink_pos_y" + i, transform.position.y);
+			PlayerPrefs.SetFloat(GameState.game_type + "_s_trink_pos_z" + i, transform.position.z);
+			PlayerPrefs.SetFloat(GameState.game_type + "_s_trink_angle_x" + i, transform.eulerAngles.x);
+			PlayerPrefs.SetFloat(GameState.game_type + "_s_trink_angle_y" + i, transform.eulerAngles.y);
+			PlayerPrefs.SetFloat(GameState.game_type + "_s_trink_angle_z" + i, transform.eulerAngles.z);
 			num = checked(num + 1);
 		}
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(GameState.game_type, "_trinks_saved"), num);
+		PlayerPrefs.SetInt(GameState.game_type + "_trinks_saved", num);
 	}
 
 	public virtual void Load_Trinkets_In_Game()
 	{
 		m_loaded_saved_trinkets = true;
-		int num = sTools.Get_Pref(RuntimeServices.op_Addition(GameState.game_type, "_trinks_saved"), 0);
+		int num = sTools.Get_Pref(GameState.game_type + "_trinks_saved", 0);
 		for (int num2 = 0; num2 < num; num2 = checked(num2 + 1))
 		{
 			global::UnityEngine.Vector2 value = default(global::UnityEngine.Vector2);
-			value.x = sTools.Get_Pref(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_trink_set"), num2), 0);
-			value.y = sTools.Get_Pref(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_trink_member"), num2), 0);
+			value.x = sTools.Get_Pref(GameState.game_type + "_s_trink_set" + num2, 0);
+			value.y = sTools.Get_Pref(GameState.game_type + "_s_trink_member" + num2, 0);
 			a_indices_trinkets_in_play_area.Push(value);
 			if (!(value.x + 1f <= (float)COLLECTIONS_ARRAY.Length) || !(value.x >= 0f) || !(value.y + 1f <= (float)COLLECTIONS_ARRAY[checked((int)value.x)].A_TRINKET_PREFABS.Length) || !(value.y >= 0f))
 			{
@@ -721,27 +714,27 @@ public class CollectionsManager : MonoBehaviour
 			GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(gameObject, TRANS_TRINKET_SPAWN.position, TRANS_TRINKET_SPAWN.rotation);
 			a_obj_trinkets_in_play_area.Push(gameObject2);
 			global::UnityEngine.Transform transform = gameObject2.transform;
-			float z = sTools.Get_Pref(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_trink_pos_x"), num2), 1f);
+			float z = sTools.Get_Pref(GameState.game_type + "_s_trink_pos_x" + num2, 1f);
 			global::UnityEngine.Vector3 position = transform.position;
 			position.x = z;
 			transform.position = position;
-			float z2 = sTools.Get_Pref(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_trink_pos_y"), num2), 1f);
+			float z2 = sTools.Get_Pref(GameState.game_type + "_s_trink_pos_y" + num2, 1f);
 			global::UnityEngine.Vector3 position2 = transform.position;
 			position2.y = z2;
 			transform.position = position2;
-			float z3 = sTools.Get_Pref(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_trink_pos_z"), num2), 1f);
+			float z3 = sTools.Get_Pref(GameState.game_type + "_s_trink_pos_z" + num2, 1f);
 			global::UnityEngine.Vector3 position3 = transform.position;
 			position3.z = z3;
 			transform.position = position3;
-			float x = sTools.Get_Pref(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_trink_angle_x"), num2), 1f);
+			float x = sTools.Get_Pref(GameState.game_type + "_s_trink_angle_x" + num2, 1f);
 			global::UnityEngine.Vector3 eulerAngles = transform.eulerAngles;
 			eulerAngles.x = x;
 			transform.eulerAngles = eulerAngles;
-			float y = sTools.Get_Pref(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_trink_angle_y"), num2), 1f);
+			float y = sTools.Get_Pref(GameState.game_type + "_s_trink_angle_y" + num2, 1f);
 			global::UnityEngine.Vector3 eulerAngles2 = transform.eulerAngles;
 			eulerAngles2.y = y;
 			transform.eulerAngles = eulerAngles2;
-			float z4 = sTools.Get_Pref(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_trink_angle_z"), num2), 1f);
+			float z4 = sTools.Get_Pref(GameState.game_type + "_s_trink_angle_z" + num2, 1f);
 			global::UnityEngine.Vector3 eulerAngles3 = transform.eulerAngles;
 			eulerAngles3.z = z4;
 			transform.eulerAngles = eulerAngles3;

@@ -1,8 +1,6 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;	
 using System.Collections;
-using UnityScript.Lang;
 
 [Serializable]
 public class  GameState : MonoBehaviour
@@ -196,7 +194,7 @@ public class  GameState : MonoBehaviour
 	
 	private float hit_back_button;
 
-	private object m_flurry;
+	private Component m_flurry;
 
 	private int m_no_dots_sfx_count;
 
@@ -251,47 +249,47 @@ public class  GameState : MonoBehaviour
 
 	public virtual void OnApplicationPause(bool pause) {
 		if (pause) {
-			if (RuntimeServices.ToBool(m_flurry))
+			if (m_flurry)
 				FlurryAndroid.onEndSession();
 		} else
-			if (RuntimeServices.ToBool(m_flurry))
+			if (m_flurry)
 				FlurryAndroid.onStartSession("YOUR_FLURRY_API_KEY");
 	}
 	
 	public virtual void  adjust_to_aspect_ratio (){
-		float _x_ = UnityEngine.Screen.width;
-		float _y_ = UnityEngine.Screen.height;
-		float _aspect_ratio_ = (_x_ / _y_);
+		float width = UnityEngine.Screen.width;
+		float height = UnityEngine.Screen.height;
+		float aspect_ratio = width / height;
 		
-		if ((((_x_ == 320) && (_y_ == 480)) || (_aspect_ratio_ == 0.6666667f))) {	
-			Debug.Log(RuntimeServices.op_Addition("HTC Legend 320x480, AspectRatio: ", ((float) (_aspect_ratio_))));
+		if ((width == 320 && height == 480) || aspect_ratio == 0.6666667f) {	
+			Debug.Log("HTC Legend 320x480, AspectRatio: " + aspect_ratio);
 			m_resolution = DEVICE_RESOLUTION.LEGEND_320x480;
-		} else if ((((_x_ == 480) && (_y_ == 800)) || (_aspect_ratio_ == 0.6f))) {	
-			Debug.Log(RuntimeServices.op_Addition("NexusOne 480x800, AspectRatio: ", ((float) (_aspect_ratio_))));	
+		} else if ((width == 480 && height == 800) || aspect_ratio == 0.6f) {	
+			Debug.Log("NexusOne 480x800, AspectRatio: " + aspect_ratio);	
 			m_resolution = DEVICE_RESOLUTION.NEXUS_480x800;
-		} else if ((((_x_ == 480) && (_y_ == 854)) || (_aspect_ratio_ == 0.5620609f))) {	
-			Debug.Log(RuntimeServices.op_Addition("Motorola Droid 480x854, AspectRatio: ", ((float) (_aspect_ratio_))));
+		} else if ((width == 480 && height == 854) || aspect_ratio == 0.5620609f) {	
+			Debug.Log("Motorola Droid 480x854, AspectRatio: " + aspect_ratio);
 			m_resolution = DEVICE_RESOLUTION.DROID_480x854;
-		} else if ((((_x_ == 600) && (_y_ == 1024)) || (_aspect_ratio_ == 0.5859375f))) {
-			Debug.Log(RuntimeServices.op_Addition("TegraTablet 600x1024, AspectRatio: ", ((float) (_aspect_ratio_))));
+		} else if ((width == 600 && height == 1024) || aspect_ratio == 0.5859375f) {
+			Debug.Log("TegraTablet 600x1024, AspectRatio: " + aspect_ratio);
 			m_resolution = DEVICE_RESOLUTION.TEGRA_600x1024;
-		} else if ((((_x_ == 800) && (_y_ == 1280)) || (_aspect_ratio_ == 0.625f))) {
-			Debug.Log(RuntimeServices.op_Addition("Motorola XOOM 800x1280, AspectRatio: ", ((float) (_aspect_ratio_))));
+		} else if ((width == 800 && height == 1280) || aspect_ratio == 0.625f) {
+			Debug.Log("Motorola XOOM 800x1280, AspectRatio: " + aspect_ratio);
 			m_resolution = DEVICE_RESOLUTION.XOOM_800x1280;				
-		} else if ((((_x_ == 540) && (_y_ == 960)) || (_aspect_ratio_ == 0.625f))) {
-			Debug.Log(RuntimeServices.op_Addition("Motorola Atrix 540x960, AspectRatio: ", ((float) (_aspect_ratio_))));
+		} else if ((width == 540 && height == 960) || aspect_ratio == 0.625f) {
+			Debug.Log("Motorola Atrix 540x960, AspectRatio: " + aspect_ratio);
 			m_resolution = DEVICE_RESOLUTION.ATRIX_540x960;
 
-		} else if ((((_x_ == 768) && (_y_ == 1366)) || (_aspect_ratio_ == 0.5622255f))) {
-			Debug.Log(RuntimeServices.op_Addition("Hardkernel ODROID-T 768x1366, AspectRatio: ", ((float) (_aspect_ratio_))));
+		} else if ((width == 768 && height == 1366) || aspect_ratio == 0.5622255f) {
+			Debug.Log("Hardkernel ODROID-T 768x1366, AspectRatio: " + aspect_ratio);
 			m_resolution = DEVICE_RESOLUTION.ODROID_768x1366;
 			
-		} else if ((((_x_ == 240) && (_y_ == 320)) || (_aspect_ratio_ == 0.75f))) {
-			Debug.Log(RuntimeServices.op_Addition("ARCHOS-28 240x320, AspectRatio: ", ((float) (_aspect_ratio_))));
+		} else if ((width == 240 && height == 320) || aspect_ratio == 0.75f) {
+			Debug.Log("ARCHOS-28 240x320, AspectRatio: " + aspect_ratio);
 			m_resolution = DEVICE_RESOLUTION.ARCHOS28_240x320;
 
 		} else
-			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("No match found for ", ((float) (_x_))), "x"), ((float) (_y_))), ", Aspect Ratio"), ((float) (_aspect_ratio_))));
+			Debug.Log("No match found for " + width + "x" + height + ", Aspect Ratio" + aspect_ratio);
 		
 		if ((m_resolution == DEVICE_RESOLUTION.DROID_480x854) || (m_resolution == DEVICE_RESOLUTION.ATRIX_540x960) || (m_resolution == DEVICE_RESOLUTION.ODROID_768x1366))
 		{
@@ -1265,7 +1263,7 @@ public class  GameState : MonoBehaviour
 		var seconds_display = checked(time_limit - (time_in_seconds % time_limit));
 		var minus_sign = !(seconds_display < 10 && seconds_display >= 0) ? ":" : ":0";
 		
-		TEXT_REGEN_TIMER.text = RuntimeServices.op_Addition(minus_sign, seconds_display.ToString());
+		TEXT_REGEN_TIMER.text = minus_sign + seconds_display.ToString();
 		
 		// play sound 2 seconds before the coin gets added
 		if ((checked(time_in_seconds + 2) % time_limit) == 0) {

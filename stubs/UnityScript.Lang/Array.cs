@@ -1,4 +1,4 @@
-// Stands in for UnityScript's runtime: its dynamic Array and the helpers compiled UnityScript calls.
+// Stands in for UnityScript's dynamic Array, which the scripts keep their coins and prizes in.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -13,17 +13,5 @@ namespace UnityScript.Lang
 		public void Remove(object value) => items.Remove(value);
 		public void RemoveAt(int index) => items.RemoveAt(index);
 		public IEnumerator GetEnumerator() => items.ToArray().GetEnumerator();
-	}
-
-	public static class Extensions
-	{
-		public static int get_length(System.Array array) => array.Length;
-	}
-
-	public static class UnityRuntimeServices
-	{
-		public static IEnumerator GetEnumerator(object value) => ((IEnumerable)value).GetEnumerator();
-		// Writes a loop variable back into the collection; reference values need nothing.
-		public static void Update(IEnumerator enumerator, object value) { }
 	}
 }

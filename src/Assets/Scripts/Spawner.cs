@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [System.Serializable]
 public partial class Spawner : MonoBehaviour
@@ -112,7 +109,7 @@ public partial class Spawner : MonoBehaviour
         this.Load_Special_Coins_In_Game();
         GameState.collections_manager_script.Load_Trinkets_In_Game();
 
-        if (1 == sTools.Get_Pref(RuntimeServices.op_Addition(GameState.game_type, "_not_a_fresh_install"), 0))
+        if (1 == sTools.Get_Pref(GameState.game_type + "_not_a_fresh_install", 0))
         {
             yield break;
         }
@@ -168,7 +165,7 @@ public partial class Spawner : MonoBehaviour
         GameState.collections_manager_script.a_obj_trinkets_in_play_area.Push(new_trinket);
         GameState.collections_manager_script.a_indices_trinkets_in_play_area.Push(new Vector2(this.STARTUP_COLLECTIONS_ARRAY_INDEX_OF_PREFAB, this.STARTUP_TRINKET_ARRAY_INDEX_OF_PREFAB));
         GameState.collections_manager_script.Save_Trinkets_In_Game();
-        sTools.Set_Pref(RuntimeServices.op_Addition(GameState.game_type, "_not_a_fresh_install"),1);
+        sTools.Set_Pref(GameState.game_type + "_not_a_fresh_install",1);
     }
 
     public virtual void Special_Coins_Effect()
@@ -246,53 +243,21 @@ public partial class Spawner : MonoBehaviour
 
     public virtual IEnumerator Earthquake()
     {
-        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.m_gold_coins_in_game);
-        while (enumerator.MoveNext())
+        foreach (GameObject coin in this.m_gold_coins_in_game)
         {
-            object objectValue = enumerator.Current;
-            if (!(objectValue is GameObject))
-            {
-                objectValue = RuntimeServices.Coerce(objectValue, typeof(GameObject));
-            }
-            GameObject coin = (GameObject)objectValue;
             this.StartCoroutine_Auto(this.Apply_Earthquake_Velocity(coin));
-            UnityRuntimeServices.Update(enumerator, coin);
         }
-        IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(this.m_gold_coins_using_box_in_game);
-        while (enumerator2.MoveNext())
+        foreach (GameObject coin in this.m_gold_coins_using_box_in_game)
         {
-            object objectValue2 = enumerator2.Current;
-            if (!(objectValue2 is GameObject))
-            {
-                objectValue2 = RuntimeServices.Coerce(objectValue2, typeof(GameObject));
-            }
-            GameObject coin = (GameObject)objectValue2;
             this.StartCoroutine_Auto(this.Apply_Earthquake_Velocity(coin));
-            UnityRuntimeServices.Update(enumerator2, coin);
         }
-        IEnumerator enumerator3 = UnityRuntimeServices.GetEnumerator(this.m_special_coins_in_game);
-        while (enumerator3.MoveNext())
+        foreach (GameObject coin in this.m_special_coins_in_game)
         {
-            object objectValue3 = enumerator3.Current;
-            if (!(objectValue3 is GameObject))
-            {
-                objectValue3 = RuntimeServices.Coerce(objectValue3, typeof(GameObject));
-            }
-            GameObject coin = (GameObject)objectValue3;
             this.StartCoroutine_Auto(this.Apply_Earthquake_Velocity(coin));
-            UnityRuntimeServices.Update(enumerator3, coin);
         }
-        IEnumerator enumerator4 = UnityRuntimeServices.GetEnumerator(GameState.collections_manager_script.a_obj_trinkets_in_play_area);
-        while (enumerator4.MoveNext())
+        foreach (GameObject prize in GameState.collections_manager_script.a_obj_trinkets_in_play_area)
         {
-            object objectValue4 = enumerator4.Current;
-            if (!(objectValue4 is GameObject))
-            {
-                objectValue4 = RuntimeServices.Coerce(objectValue4, typeof(GameObject));
-            }
-            GameObject prize = (GameObject)objectValue4;
             this.StartCoroutine_Auto(this.Apply_Earthquake_Velocity(prize));
-            UnityRuntimeServices.Update(enumerator4, prize);
         }
         iPhoneUtils.Vibrate();
         this.TRANS_CAMERA.Rotate(1f, 1f, 0f);
@@ -475,7 +440,7 @@ public partial class Spawner : MonoBehaviour
 			total_coins_handicapped = 10;
 		}
 		int amount_of_coins = checked(GameState.spawner_script.Get_Total_Coins() + total_coins_handicapped);
-		for (int i = 0; i < Extensions.get_length(this.m_friction_levels); i = checked(i + 1))
+		for (int i = 0; i < this.m_friction_levels.Length; i = checked(i + 1))
 		{
 			if (amount_of_coins >= this.m_friction_levels[i])
 			{
@@ -488,41 +453,25 @@ public partial class Spawner : MonoBehaviour
 			if (i != this.m_friction_level)
 			{
 				Coin coin = null;
-				IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.m_gold_coins_using_box_in_game);
-				while (enumerator.MoveNext())
+				foreach (GameObject gold_coin in this.m_gold_coins_using_box_in_game)
 				{
-					object objectValue = enumerator.Current;
-					if (!(objectValue is GameObject))
-					{
-						objectValue = RuntimeServices.Coerce(objectValue, typeof(GameObject));
-					}
-					GameObject gold_coin = (GameObject)objectValue;
 					if (!(bool)gold_coin)
 					{
 					}
 					else
 					{
 						coin = (Coin)gold_coin.GetComponent(typeof(Coin));
-						UnityRuntimeServices.Update(enumerator, gold_coin);
 						coin.Set_Coin_Dynamic_Friction(this.m_friction_values[i]);
 					}
 				}
-				IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(this.m_gold_coins_in_game);
-				while (enumerator2.MoveNext())
+				foreach (GameObject gold_coin in this.m_gold_coins_in_game)
 				{
-					object objectValue2 = enumerator2.Current;
-					if (!(objectValue2 is GameObject))
-					{
-						objectValue2 = RuntimeServices.Coerce(objectValue2, typeof(GameObject));
-					}
-					GameObject gold_coin = (GameObject)objectValue2;
 					if (!(bool)gold_coin)
 					{
 					}
 					else
 					{
 						coin = (Coin)gold_coin.GetComponent(typeof(Coin));
-						UnityRuntimeServices.Update(enumerator2, gold_coin);
 						coin.Set_Coin_Dynamic_Friction(this.m_friction_values[i]);
 					}
 				}
@@ -559,7 +508,7 @@ public partial class Spawner : MonoBehaviour
 			int num = 0;
 			while (num == 0)
 			{
-				num = UnityEngine.Random.Range(1, Extensions.get_length(this.SPECIAL_COIN_PREFABS));
+				num = UnityEngine.Random.Range(1, this.SPECIAL_COIN_PREFABS.Length);
 				if (num == giant_index)
 				{
 					num = 0;
@@ -595,39 +544,19 @@ public partial class Spawner : MonoBehaviour
 		if (this.m_gold_coins_in_game.length > 0)
 		{
 			int random_index = UnityEngine.Random.Range(0, this.m_gold_coins_in_game.length);
-			object objectValue = this.m_gold_coins_in_game[random_index];
-			if (!(objectValue is GameObject))
-			{
-				objectValue = RuntimeServices.Coerce(objectValue, typeof(GameObject));
-			}
-			coin = (GameObject)objectValue;
+			coin = (GameObject)this.m_gold_coins_in_game[random_index];
 			if (!((double)Mathf.Abs(coin.transform.position.x) <= 0.75))
 			{
-				object objectValue2 = this.Find_Coin_Not_On_Edge(random_index, true);
-				if (!(objectValue2 is GameObject))
-				{
-					objectValue2 = RuntimeServices.Coerce(objectValue2, typeof(GameObject));
-				}
-				coin = (GameObject)objectValue2;
+				coin = (GameObject)this.Find_Coin_Not_On_Edge(random_index, true);
 			}
 		}
 		else if (this.m_gold_coins_using_box_in_game.length > 0)
 		{
 			int random_box_index = UnityEngine.Random.Range(0, this.m_gold_coins_using_box_in_game.length);
-			object objectValue3 = this.m_gold_coins_using_box_in_game[random_box_index];
-			if (!(objectValue3 is GameObject))
-			{
-				objectValue3 = RuntimeServices.Coerce(objectValue3, typeof(GameObject));
-			}
-			coin = (GameObject)objectValue3;
+			coin = (GameObject)this.m_gold_coins_using_box_in_game[random_box_index];
 			if (!((double)Mathf.Abs(coin.transform.position.x) <= 0.75))
 			{
-				object objectValue4 = this.Find_Coin_Not_On_Edge(random_box_index, false);
-				if (!(objectValue4 is GameObject))
-				{
-					objectValue4 = RuntimeServices.Coerce(objectValue4, typeof(GameObject));
-				}
-				coin = (GameObject)objectValue4;
+				coin = (GameObject)this.Find_Coin_Not_On_Edge(random_box_index, false);
 			}
 		}
 		if ((bool)coin)
@@ -669,7 +598,6 @@ public partial class Spawner : MonoBehaviour
 		}
 	}
 
-	[DuckTyped]
 	public virtual object Find_Coin_Not_On_Edge(int original_index, bool pentagon_list)
 	{
 		int start_index = original_index;
@@ -689,12 +617,7 @@ public partial class Spawner : MonoBehaviour
 				{
 					break;
 				}
-				object objectValue = this.m_gold_coins_in_game[start_index];
-				if (!(objectValue is GameObject))
-				{
-					objectValue = RuntimeServices.Coerce(objectValue, typeof(GameObject));
-				}
-				lookat = (GameObject)objectValue;
+				lookat = (GameObject)this.m_gold_coins_in_game[start_index];
 				if (!((double)Mathf.Abs(lookat.transform.position.x) <= 0.75))
 				{
 					continue;
@@ -718,12 +641,7 @@ public partial class Spawner : MonoBehaviour
 				{
 					break;
 				}
-				object objectValue2 = this.m_gold_coins_using_box_in_game[start_index];
-				if (!(objectValue2 is GameObject))
-				{
-					objectValue2 = RuntimeServices.Coerce(objectValue2, typeof(GameObject));
-				}
-				lookat = (GameObject)objectValue2;
+				lookat = (GameObject)this.m_gold_coins_using_box_in_game[start_index];
 				if (!((double)Mathf.Abs(lookat.transform.position.x) <= 0.75))
 				{
 					continue;
@@ -737,12 +655,7 @@ public partial class Spawner : MonoBehaviour
 	public virtual GameObject Get_Random_Gold_Coin_Index()
 	{
 		int random_index = UnityEngine.Random.Range(0, this.m_gold_coins_in_game.length);
-		object objectValue = this.m_gold_coins_in_game[random_index];
-		if (!(objectValue is GameObject))
-		{
-			objectValue = RuntimeServices.Coerce(objectValue, typeof(GameObject));
-		}
-		return (GameObject)objectValue;
+		return (GameObject)this.m_gold_coins_in_game[random_index];
 	}
 
 	public virtual void Spawn_Coins()
@@ -884,12 +797,7 @@ public partial class Spawner : MonoBehaviour
 		int cnt = 0;
 		for (int i = 0; i < this.m_special_coins_in_game.length; i = checked(i + 1))
 		{
-			object objectValue = this.m_special_coins_in_game[i];
-			if (!(objectValue is GameObject))
-			{
-				objectValue = RuntimeServices.Coerce(objectValue, typeof(GameObject));
-			}
-			GameObject coin = (GameObject)objectValue;
+			GameObject coin = (GameObject)this.m_special_coins_in_game[i];
 			if (!(bool)coin)
 			{
 				continue;
@@ -897,20 +805,20 @@ public partial class Spawner : MonoBehaviour
 			cnt = checked(cnt + 1);
 			Coin coin_script = (Coin)coin.GetComponent(typeof(Coin));
 			Transform coin_trans = coin.transform;
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_sp_coin_type"), (object)(cnt - 1)), coin_script.m_coin_type);
-			PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_sp_coin_x"), (object)(cnt - 1)), coin_trans.position.x);
-			PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_sp_coin_z"), (object)(cnt - 1)), coin_trans.position.z);
+			PlayerPrefs.SetInt(GameState.game_type + "_s_sp_coin_type" + (cnt - 1), coin_script.m_coin_type);
+			PlayerPrefs.SetFloat(GameState.game_type + "_s_sp_coin_x" + (cnt - 1), coin_trans.position.x);
+			PlayerPrefs.SetFloat(GameState.game_type + "_s_sp_coin_z" + (cnt - 1), coin_trans.position.z);
 		}
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(GameState.game_type, "_sp_coins_saved"), cnt);
+		PlayerPrefs.SetInt(GameState.game_type + "_sp_coins_saved", cnt);
 	}
 
 	public virtual void Load_Special_Coins_In_Game()
 	{
 		this.m_loaded_special_coins = true;
-		int total_cnt = sTools.Get_Pref(RuntimeServices.op_Addition(GameState.game_type, "_sp_coins_saved"), 0);
+		int total_cnt = sTools.Get_Pref(GameState.game_type + "_sp_coins_saved", 0);
 		for (int i = 0; i < total_cnt; i = checked(i + 1))
 		{
-			int coin_type = sTools.Get_Pref(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_sp_coin_type"), (object)i), 1);
+			int coin_type = sTools.Get_Pref(GameState.game_type + "_s_sp_coin_type" + i, 1);
 			GameObject coin = (GameObject)Instantiate(this.SPECIAL_COIN_PREFABS[coin_type], this.TRANS_COIN_SPAWN.position, this.TRANS_COIN_SPAWN.rotation);
 			this.Add_New_Special_Coin(coin);
 			Transform coin_transform = coin.transform;
@@ -937,7 +845,7 @@ public partial class Spawner : MonoBehaviour
 					coin_transform.localScale = (coin_transform.localScale + new Vector3(0.25f, 0.25f, 0.25f)) * 0.9f;
 				}
 			}
-			float saved_value = sTools.Get_Pref(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_sp_coin_x"), (object)i), 0f);
+			float saved_value = sTools.Get_Pref(GameState.game_type + "_s_sp_coin_x" + i, 0f);
 			Vector3 position;
 			Vector3 new_position =  position = coin_transform.position;
 			new_position.x = value = saved_value;
@@ -949,7 +857,7 @@ public partial class Spawner : MonoBehaviour
 			new_position2.y = value = height;
 			Vector3 applied_position2;
 			coin_transform.position = applied_position2 = new_position2;
-			saved_value = sTools.Get_Pref(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_s_sp_coin_z"), (object)i), 0f);
+			saved_value = sTools.Get_Pref(GameState.game_type + "_s_sp_coin_z" + i, 0f);
 			Vector3 position3;
 			Vector3 new_position3 =  position3 = coin_transform.position;
 			new_position3.z = value = saved_value;

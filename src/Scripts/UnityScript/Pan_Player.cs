@@ -1,8 +1,6 @@
 #pragma warning disable 109
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [Serializable]
 public class Pan_Player : MonoBehaviour
@@ -74,7 +72,7 @@ public class Pan_Player : MonoBehaviour
 		Display_Total_Coins();
 		Set_Rendering();
 		PRIZE_WAIT_TIME = PRIZE_WAIT_TIME * GameState.unpaused_game_speed;
-		m_got_prize_once = sTools.Get_Pref(RuntimeServices.op_Addition(GameState.game_type, "_got_prize_once"), 0);
+		m_got_prize_once = sTools.Get_Pref(GameState.game_type + "_got_prize_once", 0);
 		Set_Bonus_Count_Requirement();
 		tutorial_popup_script = (TutorialPopup)gameObject.GetComponent(typeof(TutorialPopup));
 		yield return new WaitForSeconds(0.01f);
@@ -95,7 +93,7 @@ public class Pan_Player : MonoBehaviour
 		if (m_got_prize_once == 0)
 		{
 			m_got_prize_once = 1;
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(GameState.game_type, "_got_prize_once"), 1);
+			PlayerPrefs.SetInt(GameState.game_type + "_got_prize_once", 1);
 			Set_Bonus_Count_Requirement();
 		}
 		return;
@@ -167,7 +165,7 @@ public class Pan_Player : MonoBehaviour
 	public virtual System.Collections.IEnumerator Pop_Up_Coin_Income(int amount)
 	{
 		pop_up_count = checked(pop_up_count + 1);
-		TEXT_COIN_INCOME_POPUP.text = RuntimeServices.op_Addition("+", amount);
+		TEXT_COIN_INCOME_POPUP.text = "+" + amount;
 		EMITTER_PLUS_COIN_FX.emit = true;
 		yield return new WaitForSeconds(3f);
 		pop_up_count = checked(pop_up_count - 1);
@@ -186,7 +184,7 @@ public class Pan_Player : MonoBehaviour
 			Display_Total_Coins();
 			if (update_pref_now)
 			{
-				PlayerPrefs.SetInt(RuntimeServices.op_Addition(GameState.game_type, "_total_coins"), GameState.player_coins);
+				PlayerPrefs.SetInt(GameState.game_type + "_total_coins", GameState.player_coins);
 			}
 			else
 			{
@@ -197,7 +195,7 @@ public class Pan_Player : MonoBehaviour
 				m_updating_coins_pref = true;
 				yield return new WaitForSeconds(1.5f);
 				m_updating_coins_pref = false;
-				PlayerPrefs.SetInt(RuntimeServices.op_Addition(GameState.game_type, "_total_coins"), GameState.player_coins);
+				PlayerPrefs.SetInt(GameState.game_type + "_total_coins", GameState.player_coins);
 			}
 		}
 	}
@@ -223,13 +221,13 @@ public class Pan_Player : MonoBehaviour
 	{
 		m_time_of_last_coin = Time.time;
 		m_coin_bonus_count = checked(m_coin_bonus_count + 1);
-		if (m_coin_bonus_count <= UnityScript.Lang.Extensions.get_length(TRANS_BONUS_MESSAGES))
+		if (m_coin_bonus_count <= TRANS_BONUS_MESSAGES.Length)
 		{
 			Display_Coin_Bonus(m_coin_bonus_count, coin_type);
 		}
 		else
 		{
-			m_coin_bonus_count = UnityScript.Lang.Extensions.get_length(TRANS_BONUS_MESSAGES);
+			m_coin_bonus_count = TRANS_BONUS_MESSAGES.Length;
 		}
 		return;
 	}
@@ -294,7 +292,7 @@ public class Pan_Player : MonoBehaviour
 
 	public virtual void Apply_Coin_Bonus(int count)
 	{
-		count = Mathf.Clamp(count, 0, checked(UnityScript.Lang.Extensions.get_length(a_bonus_increments) - 1));
+		count = Mathf.Clamp(count, 0, checked(a_bonus_increments.Length - 1));
 		m_bonus_count = checked(m_bonus_count + a_bonus_increments[count]);
 		if (count > 3)
 		{
@@ -313,10 +311,8 @@ public class Pan_Player : MonoBehaviour
 		bool room_for_trinket = GameState.collections_manager_script.a_obj_trinkets_in_play_area.length < MAX_TRINKETS_IN_PLAY;
 		int non_silver_count = 0;
 		int red_count = 0;
-		System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(GameState.spawner_script.m_special_coins_in_game);
-		while (enumerator.MoveNext())
+		foreach (GameObject coin_object in GameState.spawner_script.m_special_coins_in_game)
 		{
-			GameObject coin_object = (GameObject)enumerator.Current;
 			Coin coin_script = (Coin)coin_object.GetComponent(typeof(Coin));
 			if (!coin_script.Is_Silver_Coin())
 			{
@@ -328,7 +324,7 @@ public class Pan_Player : MonoBehaviour
 			}
 		}
 		bool room_for_special = non_silver_count < MAX_NON_SILVER_SPECIAL_COINS_IN_PLAY;
-		int drop_counter = sTools.Get_Pref(RuntimeServices.op_Addition(GameState.game_type, "_special_drop_counter"), 2);
+		int drop_counter = sTools.Get_Pref(GameState.game_type + "_special_drop_counter", 2);
 		if (room_for_special && drop_counter != checked(TRINKET_DROP_FREQUENCY - 1))
 		{
 			int total_coins = GameState.spawner_script.Get_Total_Coins();
@@ -353,7 +349,7 @@ public class Pan_Player : MonoBehaviour
 			drop_counter = checked(drop_counter + 1);
 		}
 		drop_counter %= TRINKET_DROP_FREQUENCY;
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(GameState.game_type, "_special_drop_counter"), drop_counter);
+		PlayerPrefs.SetInt(GameState.game_type + "_special_drop_counter", drop_counter);
 		return;
 	}
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -58,10 +57,10 @@ public class Collection : MonoBehaviour
 	public virtual bool Update_Tier_Status()
 	{
 		int tier = Get_Tier();
-		int lowest_count = sTools.Get_Pref(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_collectable"), m_collection_index), "0"), 0);
+		int lowest_count = sTools.Get_Pref(GameState.game_type + "_collectable" + m_collection_index + "0", 0);
 		for (int n = 1; n < A_COLLECTABLES_TEXT.Length; n++)
 		{
-			int count = sTools.Get_Pref(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_collectable"), m_collection_index), n), 0);
+			int count = sTools.Get_Pref(GameState.game_type + "_collectable" + m_collection_index + n, 0);
 			if (count < lowest_count)
 			{
 				lowest_count = count;
@@ -99,14 +98,14 @@ public class Collection : MonoBehaviour
 	public virtual void Sell_Trinket()
 	{
 		bool bonus_will_lock = Selling_Will_Lock_Bonus();
-		string pref_string = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_collectable"), m_collection_index), string.Empty), m_object_on_display_index);
+		string pref_string = GameState.game_type + "_collectable" + m_collection_index + string.Empty + m_object_on_display_index;
 		int count = sTools.Get_Pref(pref_string, 0);
 		if (count > 0)
 		{
 			GameState.sound_script.play_menu_sfx("sell");
 			count--;
 			PlayerPrefs.SetInt(pref_string, count);
-			A_COLLECTABLES_TEXT[m_object_on_display_index].text = RuntimeServices.op_Addition("x", count);
+			A_COLLECTABLES_TEXT[m_object_on_display_index].text = "x" + count;
 			GameState.pan_player_script.StartCoroutine_Auto(GameState.pan_player_script.Add_Coin_To_Player(TRINKET_VALUE, true));
 		}
 		else
@@ -152,13 +151,13 @@ public class Collection : MonoBehaviour
 
 	public virtual bool Selling_Will_Lock_Bonus()
 	{
-		if (sTools.Get_Pref(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_collectable"), m_collection_index), m_object_on_display_index), 0) != 1)
+		if (sTools.Get_Pref(GameState.game_type + "_collectable" + m_collection_index + m_object_on_display_index, 0) != 1)
 		{
 			return false;
 		}
 		for (int i = 0; i < A_COLLECTABLES_TEXT.Length; i++)
 		{
-			if (sTools.Get_Pref(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(GameState.game_type, "_collectable"), m_collection_index), i), 0) < 1)
+			if (sTools.Get_Pref(GameState.game_type + "_collectable" + m_collection_index + i, 0) < 1)
 			{
 				return false;
 			}
@@ -275,7 +274,7 @@ public class Collection : MonoBehaviour
 		}
 		else
 		{
-			Debug.LogWarning(RuntimeServices.op_Addition("No prize set found: ", COLLECTION_TYPE));
+			Debug.LogWarning("No prize set found: " + COLLECTION_TYPE);
 			returned = 0;
 		}
 		return returned;
@@ -329,55 +328,55 @@ public class Collection : MonoBehaviour
 			{
 				m_bonus_pref_string = "figs_cbonus";
 				m_bonus_message = "Coins regenerate faster.\nHigher tiers give even faster\nregeneration.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Figurine for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Figurine for " + TRINKET_VALUE + " Coins.";
 			}
 			else if (COLLECTION_TYPE == "Bells")
 			{
 				m_bonus_pref_string = "bells_cbonus";
 				m_bonus_message = "Coin Walls stay up longer.\nHigher tiers make Coin Walls\nstay up even longer.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Bell for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Bell for " + TRINKET_VALUE + " Coins.";
 			}
 			else if (COLLECTION_TYPE == "Santa Suit")
 			{
 				m_bonus_pref_string = "suit_cbonus";
 				m_bonus_message = "Get extra Coins whenever\na Special Coin drops.  Higher tiers\ngive even more Coins.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Santa Suit for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Santa Suit for " + TRINKET_VALUE + " Coins.";
 			}
 			else if (COLLECTION_TYPE == "Christmas Trees")
 			{
 				m_bonus_pref_string = "trees_cbonus";
 				m_bonus_message = "Special Coins and Prizes appear\nmore often.  Higher tiers make\nthem appear even more often.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Christmas Tree for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Christmas Tree for " + TRINKET_VALUE + " Coins.";
 			}
 			else if (COLLECTION_TYPE == "Wreaths")
 			{
 				m_bonus_pref_string = "wreaths_cbonus";
 				m_bonus_message = "You get the Prizes that fall off\nthe sides.  Higher tiers give a\nchance to save Special Coins too.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Wreath for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Wreath for " + TRINKET_VALUE + " Coins.";
 			}
 			else if (COLLECTION_TYPE == "Stars")
 			{
 				m_bonus_pref_string = "stars_cbonus";
 				m_bonus_message = "Increase Coin regeneration\nlimit.  Higher tiers increase the\nlimit even more.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Star for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Star for " + TRINKET_VALUE + " Coins.";
 			}
 			else if (COLLECTION_TYPE == "Presents")
 			{
 				m_bonus_pref_string = "presents_cbonus";
 				m_bonus_message = "Increase Coin Shower Coins.\nHigher tiers will increase the\nCoins even more.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Present for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Present for " + TRINKET_VALUE + " Coins.";
 			}
 			else if (COLLECTION_TYPE == "Ornaments")
 			{
 				m_bonus_pref_string = "orns_cbonus";
 				m_bonus_message = "Special Coins and Prizes give more XP.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Ornament for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Ornament for " + TRINKET_VALUE + " Coins.";
 			}
 			else if (COLLECTION_TYPE == "Sugar Cookies")
 			{
 				m_bonus_pref_string = "sugck_cbonus";
 				m_bonus_message = "A new prize will appear whenever you\ncollect a Giant Coin. Higher tiers make\nthe prize start closer to you.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Sugar Cookie for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Sugar Cookie for " + TRINKET_VALUE + " Coins.";
 			}
 		}
 		else if (GameState.game_type == "Valentines")
@@ -386,49 +385,49 @@ public class Collection : MonoBehaviour
 			{
 				m_bonus_pref_string = "flowers_cbonus";
 				m_bonus_message = "Coins regenerate faster.\nHigher tiers give even faster\nregeneration.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Flowers for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Flowers for " + TRINKET_VALUE + " Coins.";
 			}
 			else if (COLLECTION_TYPE == "Bears")
 			{
 				m_bonus_pref_string = "bears_cbonus";
 				m_bonus_message = "Coin Walls stay up longer.\nHigher tiers make Coin Walls\nstay up even longer.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Bear for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Bear for " + TRINKET_VALUE + " Coins.";
 			}
 			else if (COLLECTION_TYPE == "Bracelets")
 			{
 				m_bonus_pref_string = "bracelets_cbonus";
 				m_bonus_message = "Get extra Coins whenever\na Special Coin drops.  Higher tiers\ngive even more Coins.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Bracelet for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Bracelet for " + TRINKET_VALUE + " Coins.";
 			}
 			else if (COLLECTION_TYPE == "Hearts")
 			{
 				m_bonus_pref_string = "hearts_cbonus";
 				m_bonus_message = "Special Coins and Prizes appear\nmore often.  Higher tiers make\nthem appear even more often.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Heart for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Heart for " + TRINKET_VALUE + " Coins.";
 			}
 			else if (COLLECTION_TYPE == "Roses")
 			{
 				m_bonus_pref_string = "roses_cbonus";
 				m_bonus_message = "You get the Prizes that fall off\nthe sides.  Higher tiers give a\nchance to save Special Coins too!";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Rose for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Rose for " + TRINKET_VALUE + " Coins.";
 			}
 			else if (COLLECTION_TYPE == "Chocolates")
 			{
 				m_bonus_pref_string = "chocolates_cbonus";
 				m_bonus_message = "Increase Coin regeneration\nlimit.  Higher tiers increase the\nlimit even more.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Chocolate for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Chocolate for " + TRINKET_VALUE + " Coins.";
 			}
 			else if (COLLECTION_TYPE == "Rings")
 			{
 				m_bonus_pref_string = "rings_cbonus";
 				m_bonus_message = "Increase Coin Shower Coins.\nHigher tiers will increase the\nCoins even more.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Ring for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Ring for " + TRINKET_VALUE + " Coins.";
 			}
 			else if (COLLECTION_TYPE == "Candies")
 			{
 				m_bonus_pref_string = "candies_cbonus";
 				m_bonus_message = "Special Coins and Prizes give more XP.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Candy for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Candy for " + TRINKET_VALUE + " Coins.";
 			}
 		}
 		else if (GameState.game_type == "Easter")
@@ -437,55 +436,55 @@ public class Collection : MonoBehaviour
 			{
 				m_bonus_pref_string = "eggsone_cbonus";
 				m_bonus_message = "Coins regenerate faster.\nHigher tiers give even faster\nregeneration.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Egg for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Egg for " + TRINKET_VALUE + " Coins.";
 			}
 			else if (COLLECTION_TYPE == "ChocoBunny")
 			{
 				m_bonus_pref_string = "chocobunny_cbonus";
 				m_bonus_message = "Coin Walls stay up longer.\nHigher tiers make Coin Walls\nstay up even longer.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Chocolate Bunny for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Chocolate Bunny for " + TRINKET_VALUE + " Coins.";
 			}
 			else if (COLLECTION_TYPE == "Tulips")
 			{
 				m_bonus_pref_string = "tulips_cbonus";
 				m_bonus_message = "Get extra Coins whenever\na Special Coin drops.  Higher tiers\ngive even more Coins.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Tulip for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Tulip for " + TRINKET_VALUE + " Coins.";
 			}
 			else if (COLLECTION_TYPE == "Basket")
 			{
 				m_bonus_pref_string = "basket_cbonus";
 				m_bonus_message = "Special Coins and Prizes appear\nmore often.  Higher tiers make\nthem appear even more often.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Basket for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Basket for " + TRINKET_VALUE + " Coins.";
 			}
 			else if (COLLECTION_TYPE == "EasterBunny")
 			{
 				m_bonus_pref_string = "easterbunny_cbonus";
 				m_bonus_message = "You get the Prizes that fall off\nthe sides.  Higher tiers give a\nchance to save Special Coins too.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Easter Bunny for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Easter Bunny for " + TRINKET_VALUE + " Coins.";
 			}
 			else if (COLLECTION_TYPE == "EggsTwo")
 			{
 				m_bonus_pref_string = "eggstwo_cbonus";
 				m_bonus_message = "Increase Coin regeneration\nlimit.  Higher tiers increase the\nlimit even more.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Egg for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Egg for " + TRINKET_VALUE + " Coins.";
 			}
 			else if (COLLECTION_TYPE == "ChocoBell")
 			{
 				m_bonus_pref_string = "chocobell_cbonus";
 				m_bonus_message = "Increase Coin Shower Coins.\nHigher tiers will increase the\nCoins even more.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Chocolate Bell for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Chocolate Bell for " + TRINKET_VALUE + " Coins.";
 			}
 			else if (COLLECTION_TYPE == "EasterHat")
 			{
 				m_bonus_pref_string = "easterhat_cbonus";
 				m_bonus_message = "Special Coins and Prizes give more XP.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Easter Hat for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Easter Hat for " + TRINKET_VALUE + " Coins.";
 			}
 			else if (COLLECTION_TYPE == "Chicks")
 			{
 				m_bonus_pref_string = "chicks_cbonus";
 				m_bonus_message = "A new prize will appear whenever you\ncollect a Giant Coin. Higher tiers make\nthe prize start closer to you.";
-				m_sell_message = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Sell Chick for ", TRINKET_VALUE), " Coins.");
+				m_sell_message = "Sell Chick for " + TRINKET_VALUE + " Coins.";
 			}
 		}
 	}
