@@ -307,24 +307,24 @@ public class CollectionsManager : MonoBehaviour
 
 	public virtual IEnumerator Trinket_Recieved(GameObject trinket)
 	{
-		for (int i = 0; i < a_obj_trinkets_in_play_area.length; i = checked(i + 1))
+		for (int i = 0; i < a_obj_trinkets_in_play_area.length; i++)
 		{
 			if (trinket == (GameObject)a_obj_trinkets_in_play_area[i])
 			{
 				Vector2 trinket_values = (Vector2)a_indices_trinkets_in_play_area[i];
-				int set_value = checked((int)trinket_values.x);
-				int member_value = checked((int)trinket_values.y);
+				int set_value = (int)trinket_values.x;
+				int member_value = (int)trinket_values.y;
 				Add_To_Collection(set_value, member_value);
 				a_obj_trinkets_in_play_area.RemoveAt(i);
 				a_indices_trinkets_in_play_area.RemoveAt(i);
 				UnityEngine.Object.Destroy(trinket);
 			}
 		}
-		m_prizes_recieved_queue = checked(m_prizes_recieved_queue + 1);
+		m_prizes_recieved_queue++;
 		EMITTER_PRIZES_FX.emit = true;
 		GameState.collections_manager_script.Save_Trinkets_In_Game();
 		yield return new WaitForSeconds(2f);
-		m_prizes_recieved_queue = checked(m_prizes_recieved_queue - 1);
+		m_prizes_recieved_queue--;
 		if (m_prizes_recieved_queue <= 0)
 		{
 			EMITTER_PRIZES_FX.emit = false;
@@ -349,7 +349,7 @@ public class CollectionsManager : MonoBehaviour
 	{
 		object obj = GameState.game_type + "_collectable" + set_value.ToString() + member_value.ToString();
 		int num = sTools.Get_Pref((string)obj, 0);
-		PlayerPrefs.SetInt((string)obj, checked(num + 1));
+		PlayerPrefs.SetInt((string)obj, num + 1);
 		Collection collection = COLLECTIONS_ARRAY[set_value];
 		collection.Update_Tier_Status();
 	}
@@ -358,17 +358,17 @@ public class CollectionsManager : MonoBehaviour
 	{
 		object obj = GameState.game_type + "_collectable" + set_value.ToString() + member_value.ToString();
 		int num = sTools.Get_Pref((string)obj, 0);
-		PlayerPrefs.SetInt((string)obj, checked(num - 1));
+		PlayerPrefs.SetInt((string)obj, num - 1);
 	}
 
 	public virtual void Set_Collectable_Counts_Display_Start()
 	{
-		int num = checked(COLLECTIONS_ARRAY.Length * COLLECTION_SIZE);
+		int num = COLLECTIONS_ARRAY.Length * COLLECTION_SIZE;
 		for (int num2 = 0; num2 < num; num2++)
 		{
 			object obj = GameState.game_type + "_collectable" + (int)num2 / COLLECTION_SIZE + string.Empty + num2 % COLLECTION_SIZE;
 			int num3 = sTools.Get_Pref((string)obj, 0);
-			int num4 = checked(num2 / COLLECTION_SIZE);
+			int num4 = num2 / COLLECTION_SIZE;
 			global::Collection collection = COLLECTIONS_ARRAY[num4];
 			collection.StartCoroutine_Auto(collection.Attach_Lock_Icon());
 			collection.m_collection_index = num4;
@@ -378,13 +378,13 @@ public class CollectionsManager : MonoBehaviour
 
 	public virtual void Set_Collectable_Counts_Display()
 	{
-		int num = checked(COLLECTIONS_ARRAY.Length * COLLECTION_SIZE);
-		for (int i = 0; i < num; i = checked(i + 1))
+		int num = COLLECTIONS_ARRAY.Length * COLLECTION_SIZE;
+		for (int i = 0; i < num; i++)
 		{
-			object obj = GameState.game_type + "_collectable" + checked(i / COLLECTION_SIZE) + string.Empty + checked(i % COLLECTION_SIZE);
+			object obj = GameState.game_type + "_collectable" + (i / COLLECTION_SIZE) + string.Empty + (i % COLLECTION_SIZE);
 			int value = sTools.Get_Pref((string)obj, 0);
-			int num2 = checked(i / COLLECTION_SIZE);
-			COLLECTIONS_ARRAY[num2].A_COLLECTABLES_TEXT[checked(i % COLLECTION_SIZE)].text = "x" + value;
+			int num2 = i / COLLECTION_SIZE;
+			COLLECTIONS_ARRAY[num2].A_COLLECTABLES_TEXT[i % COLLECTION_SIZE].text = "x" + value;
 		}
 	}
 
@@ -403,8 +403,8 @@ public class CollectionsManager : MonoBehaviour
 		UnityEngine.Object.Destroy(gameObject2.collider);
 		gameObject2.tag = "Untagged";
 		global::UnityEngine.Transform transform = gameObject2.transform;
-		int num = checked(m_collection_script_of_object_being_displayed.m_collection_index);
-		int num2 = checked(m_collection_script_of_object_being_displayed.m_object_on_display_index);
+		int num = m_collection_script_of_object_being_displayed.m_collection_index;
+		int num2 = m_collection_script_of_object_being_displayed.m_object_on_display_index;
 		if (GameState.game_type == "Christmas")
 		{
 			if (num == SUGAR_COOKIES_INDEX)
@@ -584,7 +584,7 @@ public class CollectionsManager : MonoBehaviour
 		else if (touched_object.tag == "Lock_Icon")
 		{
 			OBJ_T_SELLING_WILL_LOCK.active = false;
-			for (int i = 0; i < COLLECTIONS_ARRAY.Length; i = checked(i + 1))
+			for (int i = 0; i < COLLECTIONS_ARRAY.Length; i++)
 			{
 				if (touched_object != COLLECTIONS_ARRAY[i].OBJ_LOCK)
 				{
@@ -598,7 +598,7 @@ public class CollectionsManager : MonoBehaviour
 				}
 				TRANS_SELECTED_LOCK_BOX.gameObject.active = true;
 				TRANS_SELECTED_LOCK_BOX.position = touched_object.transform.position;
-				float z = checked(TRANS_SELECTED_LOCK_BOX.localPosition.z - 0.001f);
+				float z = TRANS_SELECTED_LOCK_BOX.localPosition.z - 0.001f;
 				global::UnityEngine.Vector3 localPosition = TRANS_SELECTED_LOCK_BOX.localPosition;
 				localPosition.z = z;
 				TRANS_SELECTED_LOCK_BOX.localPosition = localPosition;
@@ -673,7 +673,7 @@ public class CollectionsManager : MonoBehaviour
 			return;
 		}
 		int num = 0;
-		for (int i = 0; i < a_indices_trinkets_in_play_area.length; i = checked(i + 1))
+		for (int i = 0; i < a_indices_trinkets_in_play_area.length; i++)
 		{
 			global::UnityEngine.Vector2 vector = (global::UnityEngine.Vector2)a_indices_trinkets_in_play_area[i];
 			if (i >= a_obj_trinkets_in_play_area.length)
@@ -683,15 +683,15 @@ public class CollectionsManager : MonoBehaviour
 			}
 			GameObject gameObject = (GameObject)a_obj_trinkets_in_play_area[i];
 			global::UnityEngine.Transform transform = gameObject.transform;
-			PlayerPrefs.SetInt(GameState.game_type + "_s_trink_set" + i, checked((int)vector.x));
-			PlayerPrefs.SetInt(GameState.game_type + "_s_trink_member" + i, checked((int)vector.y));
+			PlayerPrefs.SetInt(GameState.game_type + "_s_trink_set" + i, (int)vector.x);
+			PlayerPrefs.SetInt(GameState.game_type + "_s_trink_member" + i, (int)vector.y);
 			PlayerPrefs.SetFloat(GameState.game_type + "_s_trink_pos_x" + i, transform.position.x);
 			PlayerPrefs.SetFloat(GameState.game_type + "_s_trink_pos_y" + i, transform.position.y);
 			PlayerPrefs.SetFloat(GameState.game_type + "_s_trink_pos_z" + i, transform.position.z);
 			PlayerPrefs.SetFloat(GameState.game_type + "_s_trink_angle_x" + i, transform.eulerAngles.x);
 			PlayerPrefs.SetFloat(GameState.game_type + "_s_trink_angle_y" + i, transform.eulerAngles.y);
 			PlayerPrefs.SetFloat(GameState.game_type + "_s_trink_angle_z" + i, transform.eulerAngles.z);
-			num = checked(num + 1);
+			num++;
 		}
 		PlayerPrefs.SetInt(GameState.game_type + "_trinks_saved", num);
 	}
@@ -700,13 +700,13 @@ public class CollectionsManager : MonoBehaviour
 	{
 		m_loaded_saved_trinkets = true;
 		int num = sTools.Get_Pref(GameState.game_type + "_trinks_saved", 0);
-		for (int num2 = 0; num2 < num; num2 = checked(num2 + 1))
+		for (int num2 = 0; num2 < num; num2++)
 		{
 			global::UnityEngine.Vector2 value = default(global::UnityEngine.Vector2);
 			value.x = sTools.Get_Pref(GameState.game_type + "_s_trink_set" + num2, 0);
 			value.y = sTools.Get_Pref(GameState.game_type + "_s_trink_member" + num2, 0);
 			a_indices_trinkets_in_play_area.Push(value);
-			if (!(value.x + 1f <= (float)COLLECTIONS_ARRAY.Length) || !(value.x >= 0f) || !(value.y + 1f <= (float)COLLECTIONS_ARRAY[checked((int)value.x)].A_TRINKET_PREFABS.Length) || !(value.y >= 0f))
+			if (!(value.x + 1f <= (float)COLLECTIONS_ARRAY.Length) || !(value.x >= 0f) || !(value.y + 1f <= (float)COLLECTIONS_ARRAY[(int)value.x].A_TRINKET_PREFABS.Length) || !(value.y >= 0f))
 			{
 				break;
 			}

@@ -1084,13 +1084,13 @@ public class  GameState : MonoBehaviour
 	
 	public virtual IEnumerator  No_Coin_Dots_SFX (){
 		if (m_no_dots_sfx_count > 1) yield break;
-		m_no_dots_sfx_count = checked(m_no_dots_sfx_count + 1);
+		m_no_dots_sfx_count++;
 		
 		sound_script.play_menu_sfx("max_coins_placed");
 		
 		yield return new WaitForSeconds(2);
 		
-		m_no_dots_sfx_count = checked(m_no_dots_sfx_count - 1);
+		m_no_dots_sfx_count--;
 	}
 	
 	public virtual IEnumerator  Tap_Here_Flashing (bool on_off){
@@ -1133,7 +1133,7 @@ public class  GameState : MonoBehaviour
 	public virtual void  Drop_Coin (GameObject touched_object, Vector3 hit_position){
 		StartCoroutine_Auto(Tap_Here_Flashing(false));
 		
-		m_total_taps = checked(m_total_taps + 1);
+		m_total_taps++;
 		if (m_total_taps < 2)
 			StartCoroutine_Auto(Flashing_Tap_Here_Again());
 		
@@ -1151,7 +1151,7 @@ public class  GameState : MonoBehaviour
 			
 			a_coin_dropped_times[m_droped_time_index] = Time.time;
 			
-			m_droped_time_index = checked(m_droped_time_index + 1) % a_coin_dropped_times.Length;
+			m_droped_time_index = (m_droped_time_index + 1) % a_coin_dropped_times.Length;
 			
 			GameObject coin_prefab = null;
 			
@@ -1175,7 +1175,7 @@ public class  GameState : MonoBehaviour
 				else if (coins_count >= 50 && coins_count < 55)
 					chance_point = 60;
 				
-				chance_point = checked(chance_point + 14 * (sTools.Get_Num_Generations() - device_generation));
+				chance_point += 14 * (sTools.Get_Num_Generations() - device_generation);
 				
 				if (random_num < chance_point) {
 					coin_prefab = PREFAB_GOLD_COIN_W_BOX;
@@ -1210,7 +1210,7 @@ public class  GameState : MonoBehaviour
 		
 		for (int i = 0; i < a_coin_dropped_times.Length; i++) {
 			if (!(((Time.time - a_coin_dropped_times[i]) >= COIN_LIMIT_DURATION)))
-				m_dropped_coins_count = checked(m_dropped_coins_count - 1);
+				m_dropped_coins_count--;
 		}
 		
 		for (int i = 0; i < A_COIN_DOT_RENDERERS.Length; i++) {
@@ -1223,9 +1223,9 @@ public class  GameState : MonoBehaviour
 	}
 	
 	public virtual IEnumerator  Manage_Dot_Arrows_Count (){
-		m_dot_arrow_count = checked(m_dot_arrow_count + 1);
+		m_dot_arrow_count++;
 		yield return new WaitForSeconds(0.5f);
-		m_dot_arrow_count = checked(m_dot_arrow_count - 1);
+		m_dot_arrow_count--;
 	}
 	
 	public virtual IEnumerator  Flash_No_Coins_Arrows (){
@@ -1244,9 +1244,9 @@ public class  GameState : MonoBehaviour
 	}
 	
 	public virtual IEnumerator  Manage_No_Coins_Arrows_Count (){
-		m_no_coins_arrow_count = checked(m_no_coins_arrow_count + 1);
+		m_no_coins_arrow_count++;
 		yield return new WaitForSeconds(0.5f);
-		m_no_coins_arrow_count = checked(m_no_coins_arrow_count - 1);
+		m_no_coins_arrow_count--;
 	}
 	
 	public virtual IEnumerator  Play_Coin_Regen_Sound (){
@@ -1260,13 +1260,13 @@ public class  GameState : MonoBehaviour
 
 		var time_limit = bonus_online_seconds_per_coin[coin_regen_bonus_index];
 		
-		var seconds_display = checked(time_limit - (time_in_seconds % time_limit));
+		var seconds_display = time_limit - (time_in_seconds % time_limit);
 		var minus_sign = !(seconds_display < 10 && seconds_display >= 0) ? ":" : ":0";
 		
 		TEXT_REGEN_TIMER.text = minus_sign + seconds_display.ToString();
 		
 		// play sound 2 seconds before the coin gets added
-		if ((checked(time_in_seconds + 2) % time_limit) == 0) {
+		if (((time_in_seconds + 2) % time_limit) == 0) {
 			if (time_in_seconds != m_last_update_time) {
 				m_last_update_time = time_in_seconds;
 				StartCoroutine_Auto(Play_Coin_Regen_Sound());
@@ -1365,7 +1365,7 @@ public class  GameState : MonoBehaviour
 	}
 	
 	public static  int Get_Coin_Regen_Limit (){
-		return checked(bonus_coin_regen_limit[regen_limit_bonus_index] + Progression.extra_limit_increase);
+		return bonus_coin_regen_limit[regen_limit_bonus_index] + Progression.extra_limit_increase;
 	}
 	
 	public static  void  Set_Coin_Regeneration_Index (){
@@ -1435,15 +1435,15 @@ public class  GameState : MonoBehaviour
 		
 		initial_bonuses_unlocked = 0;
 		
-		if (coin_regen_bonus_index > 0) initial_bonuses_unlocked = checked(initial_bonuses_unlocked + 1);
-		if (coin_walls_bonus_index > 0) initial_bonuses_unlocked = checked(initial_bonuses_unlocked + 1);
-		if (special_coin_value_bonus_index > 0) initial_bonuses_unlocked = checked(initial_bonuses_unlocked + 1);
-		if (drop_frequency_bonus_index > 0) initial_bonuses_unlocked = checked(initial_bonuses_unlocked + 1);
-		if (save_from_sides_bonus_index > 0) initial_bonuses_unlocked = checked(initial_bonuses_unlocked + 1);
-		if (regen_limit_bonus_index > 0) initial_bonuses_unlocked = checked(initial_bonuses_unlocked + 1);
-		if (coin_shower_bonus_index > 0) initial_bonuses_unlocked = checked(initial_bonuses_unlocked + 1);
-		if (bonus_xp_for_prizes_and_special_coins > 0) initial_bonuses_unlocked = checked(initial_bonuses_unlocked + 1);
-		if (giant_coin_prize_bonus_index > 0) initial_bonuses_unlocked = checked(initial_bonuses_unlocked + 1);
+		if (coin_regen_bonus_index > 0) initial_bonuses_unlocked++;
+		if (coin_walls_bonus_index > 0) initial_bonuses_unlocked++;
+		if (special_coin_value_bonus_index > 0) initial_bonuses_unlocked++;
+		if (drop_frequency_bonus_index > 0) initial_bonuses_unlocked++;
+		if (save_from_sides_bonus_index > 0) initial_bonuses_unlocked++;
+		if (regen_limit_bonus_index > 0) initial_bonuses_unlocked++;
+		if (coin_shower_bonus_index > 0) initial_bonuses_unlocked++;
+		if (bonus_xp_for_prizes_and_special_coins > 0) initial_bonuses_unlocked++;
+		if (giant_coin_prize_bonus_index > 0) initial_bonuses_unlocked++;
 	}
 	
 	public static  void  Reset_Static_Vars (){

@@ -37,8 +37,8 @@ public class GameSelectionCoinsFieldBehavior : MonoBehaviour
         int zSize = 20;
         float offsetX = 4.8f;
         GameObject coinPrefab = null;
-        for (int x = 0; x < xSize; x = checked(x + 1)) {
-            for (int z = 0; z < zSize; z = checked(z + 1)) {
+        for (int x = 0; x < xSize; x++) {
+            for (int z = 0; z < zSize; z++) {
                 int coinIndex = UnityEngine.Random.Range(0, CoinPrefabs.Length);
                 coinPrefab = (GameObject)Instantiate(CoinPrefabs[coinIndex], new Vector3(x - xSize / 2, -3f, z - zSize / 2), Quaternion.identity);
                 coinPrefab.transform.localScale = new Vector3(6, 6, 6);

@@ -93,7 +93,7 @@ public partial class Spawner : MonoBehaviour
         this.LOAD_MAX_Z = 1.6f;
     }
 
-    public virtual int Get_Total_Coins() => checked(this.m_gold_coins_in_game.length + this.m_gold_coins_using_box_in_game.length + this.m_special_coins_in_game.length);
+    public virtual int Get_Total_Coins() => this.m_gold_coins_in_game.length + this.m_gold_coins_using_box_in_game.length + this.m_special_coins_in_game.length;
 
     public virtual void Awake()
     {
@@ -172,7 +172,7 @@ public partial class Spawner : MonoBehaviour
     {
 
         int coin_count = 4;
-        for (int i = 0; i < coin_count; i = checked(i + 1))
+        for (int i = 0; i < coin_count; i++)
         {
             int coin_type = UnityEngine.Random.Range(1, this.COIN_PREFAB_INDEX_GIANT);
             while (coin_type == this.COIN_PREFAB_INDEX_GC)
@@ -284,9 +284,9 @@ public partial class Spawner : MonoBehaviour
         GameObject new_coin;
         Coin coin_script;
         Transform coin_trans;
-        for (; i < this.COINS_PER_SHOWER_ROW; i = checked(i + 1))
+        for (; i < this.COINS_PER_SHOWER_ROW; i++)
         {
-            for (int j = 0; j < coins_rows; j = checked(j + 1))
+            for (int j = 0; j < coins_rows; j++)
             {
                 if (i == 1 && j == 1)
                 {
@@ -343,7 +343,7 @@ public partial class Spawner : MonoBehaviour
             }
         }
         i = 0;
-        while (i < checked(GameState.bonus_coin_shower_amount[GameState.coin_shower_bonus_index] - GameState.bonus_coin_shower_amount[0]))
+        while (i < GameState.bonus_coin_shower_amount[GameState.coin_shower_bonus_index] - GameState.bonus_coin_shower_amount[0])
         {
             yield return new WaitForSeconds(0.2f);
             new_coin = this.Spawn_Coin(offset_location, spawn_trans.rotation);
@@ -365,7 +365,7 @@ public partial class Spawner : MonoBehaviour
             new_position4.z = value2 = random_value;
             Vector3 applied_position4;
             coin_trans.position = applied_position4 = new_position4;
-            i = checked(i + 1);
+            i++;
         }
     }
 
@@ -439,8 +439,8 @@ public partial class Spawner : MonoBehaviour
 		{
 			total_coins_handicapped = 10;
 		}
-		int amount_of_coins = checked(GameState.spawner_script.Get_Total_Coins() + total_coins_handicapped);
-		for (int i = 0; i < this.m_friction_levels.Length; i = checked(i + 1))
+		int amount_of_coins = GameState.spawner_script.Get_Total_Coins() + total_coins_handicapped;
+		for (int i = 0; i < this.m_friction_levels.Length; i++)
 		{
 			if (amount_of_coins >= this.m_friction_levels[i])
 			{
@@ -573,7 +573,7 @@ public partial class Spawner : MonoBehaviour
 			coin_script.Set_Coin_Type(coin_type_to_use);
 			coin_script.StartCoroutine_Auto(coin_script.Sparkle());
 			GameState.sound_script.play_character_sfx("create_special_coin");
-			for (int i = 0; i < 3; i = checked(i + 1))
+			for (int i = 0; i < 3; i++)
 			{
 				if ((bool)coin_new)
 				{
@@ -607,8 +607,8 @@ public partial class Spawner : MonoBehaviour
 		{
 			while (tries < 20)
 			{
-				tries = checked(tries + 1);
-				start_index = checked(start_index + 1);
+				tries++;
+				start_index++;
 				if (start_index >= this.m_gold_coins_in_game.length)
 				{
 					start_index = 0;
@@ -631,8 +631,8 @@ public partial class Spawner : MonoBehaviour
 			start_index = original_index;
 			while (tries < 20)
 			{
-				tries = checked(tries + 1);
-				start_index = checked(start_index + 1);
+				tries++;
+				start_index++;
 				if (start_index >= this.m_gold_coins_using_box_in_game.length)
 				{
 					start_index = 0;
@@ -695,7 +695,7 @@ public partial class Spawner : MonoBehaviour
 			gap = 0.38f;
 			offsetnocube = new Vector3(0.25f, 0.25f, 0.25f);
 		}
-		for (int i = 0; i < count; i = checked(i + 1))
+		for (int i = 0; i < count; i++)
 		{
 			GameObject prefab = null;
 			int gen = GameState.device_generation;
@@ -732,11 +732,11 @@ public partial class Spawner : MonoBehaviour
 			float z4;
 			if (i < enter)
 			{
-				x = coin_trans.position.x + (float)checked(i % shortside_max) * gap;
+				x = coin_trans.position.x + (float)(i % shortside_max) * gap;
 				position = coin_trans.position;
 				position.x = x;
 				coin_trans.position = position;
-				z = coin_trans.position.z + (float)checked(i / shortside_max) * gap;
+				z = coin_trans.position.z + (float)(i / shortside_max) * gap;
 				position2 = coin_trans.position;
 				position2.z = z;
 				coin_trans.position = position2;
@@ -749,8 +749,8 @@ public partial class Spawner : MonoBehaviour
 			}
 			else if (i < row0)
 			{
-				int i_a = checked(i - enter);
-				float x2 = coin_trans.position.x + ((float)checked(i_a % shortside_max) * gap + 0.5f * gap + extragap_start);
+				int i_a = i - enter;
+				float x2 = coin_trans.position.x + ((float)(i_a % shortside_max) * gap + 0.5f * gap + extragap_start);
 				position = coin_trans.position;
 				position.x = x2;
 				coin_trans.position = position;
@@ -767,12 +767,12 @@ public partial class Spawner : MonoBehaviour
 			}
 			else if (i < row2)
 			{
-				int j = checked(i - row0);
-				float x3 = coin_trans.position.x + ((float)checked(j % checked(shortside_max - 1)) * gap + gap);
+				int j = i - row0;
+				float x3 = coin_trans.position.x + ((float)(j % (shortside_max - 1)) * gap + gap);
 				position = coin_trans.position;
 				position.x = x3;
 				coin_trans.position = position;
-				z = coin_trans.position.z + ((float)checked(shortside_max + 1) * gap - gap * 0.2f);
+				z = coin_trans.position.z + ((float)(shortside_max + 1) * gap - gap * 0.2f);
 				position2 = coin_trans.position;
 				position2.z = z;
 				coin_trans.position = position2;
@@ -795,14 +795,14 @@ public partial class Spawner : MonoBehaviour
 			return;
 		}
 		int cnt = 0;
-		for (int i = 0; i < this.m_special_coins_in_game.length; i = checked(i + 1))
+		for (int i = 0; i < this.m_special_coins_in_game.length; i++)
 		{
 			GameObject coin = (GameObject)this.m_special_coins_in_game[i];
 			if (!(bool)coin)
 			{
 				continue;
 			}
-			cnt = checked(cnt + 1);
+			cnt++;
 			Coin coin_script = (Coin)coin.GetComponent(typeof(Coin));
 			Transform coin_trans = coin.transform;
 			PlayerPrefs.SetInt(GameState.game_type + "_s_sp_coin_type" + (cnt - 1), coin_script.m_coin_type);
@@ -816,7 +816,7 @@ public partial class Spawner : MonoBehaviour
 	{
 		this.m_loaded_special_coins = true;
 		int total_cnt = sTools.Get_Pref(GameState.game_type + "_sp_coins_saved", 0);
-		for (int i = 0; i < total_cnt; i = checked(i + 1))
+		for (int i = 0; i < total_cnt; i++)
 		{
 			int coin_type = sTools.Get_Pref(GameState.game_type + "_s_sp_coin_type" + i, 1);
 			GameObject coin = (GameObject)Instantiate(this.SPECIAL_COIN_PREFABS[coin_type], this.TRANS_COIN_SPAWN.position, this.TRANS_COIN_SPAWN.rotation);

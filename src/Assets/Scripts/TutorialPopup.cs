@@ -51,11 +51,11 @@ public class TutorialPopup : MonoBehaviour
             {
                 if (state_num == 4)
                 {
-                    numSingleDrops = checked(numSingleDrops + 1);
+                    numSingleDrops++;
                 }
                 else if (state_num == 3)
                 {
-                    numSingleDrops = checked(numSingleDrops - 1);
+                    numSingleDrops--;
                 }
                 else if (state_num == 1)
                 {
@@ -72,7 +72,7 @@ public class TutorialPopup : MonoBehaviour
         {
             if (m_got_triple_coin_once == 0)
             {
-                numTripleCoins = checked(numTripleCoins + 1);
+                numTripleCoins++;
                 if (numTripleCoins >= 3)
                 {
                     StartCoroutine_Auto(Display_TripleCoin_Tip());

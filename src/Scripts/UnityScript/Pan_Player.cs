@@ -135,7 +135,7 @@ public class Pan_Player : MonoBehaviour
 				}
 				if (GameState.bonus_xp_for_prizes_and_special_coins > 0)
 				{
-					GameState.progression_script.Add_XP(checked(GameState.bonus_xp_for_prizes_and_special_coins + 1));
+					GameState.progression_script.Add_XP(GameState.bonus_xp_for_prizes_and_special_coins + 1);
 				}
 			}
 			Coin_Drop_Bonus(coin_script_.m_coin_type);
@@ -153,7 +153,7 @@ public class Pan_Player : MonoBehaviour
 			GameState.progression_script.Add_XP(Progression.prize_coin_xp);
 			if (GameState.bonus_xp_for_prizes_and_special_coins > 0)
 			{
-				GameState.progression_script.Add_XP(checked(GameState.bonus_xp_for_prizes_and_special_coins + 1));
+				GameState.progression_script.Add_XP(GameState.bonus_xp_for_prizes_and_special_coins + 1);
 			}
 			GameState.collections_manager_script.StartCoroutine_Auto(GameState.collections_manager_script.Trinket_Recieved(game_object__));
 			GameState.sound_script.play_character_sfx("prize_recieved");
@@ -164,11 +164,11 @@ public class Pan_Player : MonoBehaviour
 
 	public virtual System.Collections.IEnumerator Pop_Up_Coin_Income(int amount)
 	{
-		pop_up_count = checked(pop_up_count + 1);
+		pop_up_count++;
 		TEXT_COIN_INCOME_POPUP.text = "+" + amount;
 		EMITTER_PLUS_COIN_FX.emit = true;
 		yield return new WaitForSeconds(3f);
-		pop_up_count = checked(pop_up_count - 1);
+		pop_up_count--;
 		if (pop_up_count <= 0)
 		{
 			TEXT_COIN_INCOME_POPUP.text = string.Empty;
@@ -180,7 +180,7 @@ public class Pan_Player : MonoBehaviour
 	{
 		if (amount != 0)
 		{
-			GameState.player_coins = checked(GameState.player_coins + amount);
+			GameState.player_coins += amount;
 			Display_Total_Coins();
 			if (update_pref_now)
 			{
@@ -220,7 +220,7 @@ public class Pan_Player : MonoBehaviour
 	public virtual void Coin_Drop_Bonus(int coin_type)
 	{
 		m_time_of_last_coin = Time.time;
-		m_coin_bonus_count = checked(m_coin_bonus_count + 1);
+		m_coin_bonus_count++;
 		if (m_coin_bonus_count <= TRANS_BONUS_MESSAGES.Length)
 		{
 			Display_Coin_Bonus(m_coin_bonus_count, coin_type);
@@ -240,26 +240,26 @@ public class Pan_Player : MonoBehaviour
 			m_floating_bonus_message_up = true;
 			if (count != 1)
 			{
-				float previous_y = TRANS_BONUS_MESSAGES[checked(count - 2)].localPosition.y;
-				Vector3 current_position = TRANS_BONUS_MESSAGES[checked(count - 1)].localPosition;
+				float previous_y = TRANS_BONUS_MESSAGES[count - 2].localPosition.y;
+				Vector3 current_position = TRANS_BONUS_MESSAGES[count - 1].localPosition;
 				current_position.y = previous_y;
-				TRANS_BONUS_MESSAGES[checked(count - 1)].localPosition = current_position;
-				Vector3 previous_position = TRANS_BONUS_MESSAGES[checked(count - 2)].localPosition;
+				TRANS_BONUS_MESSAGES[count - 1].localPosition = current_position;
+				Vector3 previous_position = TRANS_BONUS_MESSAGES[count - 2].localPosition;
 				previous_position.y = -50f;
-				TRANS_BONUS_MESSAGES[checked(count - 2)].localPosition = previous_position;
+				TRANS_BONUS_MESSAGES[count - 2].localPosition = previous_position;
 			}
 			else
 			{
-				Vector3 start_position = TRANS_BONUS_MESSAGES[checked(count - 1)].localPosition;
+				Vector3 start_position = TRANS_BONUS_MESSAGES[count - 1].localPosition;
 				start_position.y = BONUS_MSG_START_POS_Y;
-				TRANS_BONUS_MESSAGES[checked(count - 1)].localPosition = start_position;
+				TRANS_BONUS_MESSAGES[count - 1].localPosition = start_position;
 				if (coin_type > 0)
 				{
 					m_floating_bonus_message_up = false;
-					float lowered_y = TRANS_BONUS_MESSAGES[checked(count - 1)].localPosition.y - 0.2f;
-					Vector3 lowered_position = TRANS_BONUS_MESSAGES[checked(count - 1)].localPosition;
+					float lowered_y = TRANS_BONUS_MESSAGES[count - 1].localPosition.y - 0.2f;
+					Vector3 lowered_position = TRANS_BONUS_MESSAGES[count - 1].localPosition;
 					lowered_position.y = lowered_y;
-					TRANS_BONUS_MESSAGES[checked(count - 1)].localPosition = lowered_position;
+					TRANS_BONUS_MESSAGES[count - 1].localPosition = lowered_position;
 				}
 			}
 		}
@@ -292,13 +292,13 @@ public class Pan_Player : MonoBehaviour
 
 	public virtual void Apply_Coin_Bonus(int count)
 	{
-		count = Mathf.Clamp(count, 0, checked(a_bonus_increments.Length - 1));
-		m_bonus_count = checked(m_bonus_count + a_bonus_increments[count]);
+		count = Mathf.Clamp(count, 0, a_bonus_increments.Length - 1);
+		m_bonus_count += a_bonus_increments[count];
 		if (count > 3)
 		{
 			GameState.spawner_script.StartCoroutine_Auto(GameState.spawner_script.Convert_Random_Coin_To_Special(false, GameState.Silver_Coin_Index));
 		}
-		if (m_bonus_count >= checked(m_bonus_count_requirement - GameState.bonus_special_drop_frequency_modifier[GameState.drop_frequency_bonus_index]))
+		if (m_bonus_count >= m_bonus_count_requirement - GameState.bonus_special_drop_frequency_modifier[GameState.drop_frequency_bonus_index])
 		{
 			m_bonus_count = 0;
 			Determine_Bonus_Type();
@@ -316,16 +316,16 @@ public class Pan_Player : MonoBehaviour
 			Coin coin_script = (Coin)coin_object.GetComponent(typeof(Coin));
 			if (!coin_script.Is_Silver_Coin())
 			{
-				non_silver_count = checked(non_silver_count + 1);
+				non_silver_count++;
 			}
 			if (coin_script.Is_Red_Coin())
 			{
-				red_count = checked(red_count + 1);
+				red_count++;
 			}
 		}
 		bool room_for_special = non_silver_count < MAX_NON_SILVER_SPECIAL_COINS_IN_PLAY;
 		int drop_counter = sTools.Get_Pref(GameState.game_type + "_special_drop_counter", 2);
-		if (room_for_special && drop_counter != checked(TRINKET_DROP_FREQUENCY - 1))
+		if (room_for_special && drop_counter != TRINKET_DROP_FREQUENCY - 1)
 		{
 			int total_coins = GameState.spawner_script.Get_Total_Coins();
 			if (total_coins > 60 && red_count <= 0)
@@ -336,17 +336,17 @@ public class Pan_Player : MonoBehaviour
 			{
 				GameState.spawner_script.StartCoroutine_Auto(GameState.spawner_script.Convert_Random_Coin_To_Special(true, 0));
 			}
-			drop_counter = checked(drop_counter + 1);
+			drop_counter++;
 		}
-		else if (room_for_trinket && drop_counter == checked(TRINKET_DROP_FREQUENCY - 1))
+		else if (room_for_trinket && drop_counter == TRINKET_DROP_FREQUENCY - 1)
 		{
 			GameState.collections_manager_script.StartCoroutine_Auto(GameState.collections_manager_script.Spawn_Random_Trinket(false));
-			drop_counter = checked(drop_counter + 1);
+			drop_counter++;
 		}
 		else
 		{
 			GameState.spawner_script.StartCoroutine_Auto(GameState.spawner_script.Convert_Random_Coin_To_Special(false, GameState.Silver_Coin_Index));
-			drop_counter = checked(drop_counter + 1);
+			drop_counter++;
 		}
 		drop_counter %= TRINKET_DROP_FREQUENCY;
 		PlayerPrefs.SetInt(GameState.game_type + "_special_drop_counter", drop_counter);
@@ -358,62 +358,62 @@ public class Pan_Player : MonoBehaviour
 		int coin_value = 0;
 		if (coin_type == 1)
 		{
-			coin_value = checked(coin_value + GameState.bonus_blue_coin_value_increase[GameState.special_coin_value_bonus_index]);
+			coin_value += GameState.bonus_blue_coin_value_increase[GameState.special_coin_value_bonus_index];
 			GameState.game_script.Coin_Shower();
 			Display_Special_Message(TRANS_BLUE_COIN_MESSAGE);
 		}
 		else if (coin_type == 2)
 		{
-			coin_value = checked(coin_value + GameState.bonus_red_coin_value_increase[GameState.special_coin_value_bonus_index]);
+			coin_value += GameState.bonus_red_coin_value_increase[GameState.special_coin_value_bonus_index];
 			GameState.game_script.StartCoroutine_Auto(GameState.game_script.Drop_Giant_Coin());
 			Display_Special_Message(TRANS_RED_COIN_MESSAGE);
 		}
 		else if (coin_type == 3)
 		{
-			coin_value = checked(coin_value + GameState.bonus_lightblue_coin_value_increase[GameState.special_coin_value_bonus_index]);
+			coin_value += GameState.bonus_lightblue_coin_value_increase[GameState.special_coin_value_bonus_index];
 			GameState.game_script.StartCoroutine_Auto(GameState.game_script.Fill_Holes_Start());
 			Display_Special_Message(TRANS_COIN_WALL_MESSAGE);
 		}
 		else if (coin_type == 4)
 		{
-			coin_value = checked(coin_value + GameState.bonus_silver_coin_value_increase[GameState.special_coin_value_bonus_index]);
-			coin_value = checked(coin_value + 1);
+			coin_value += GameState.bonus_silver_coin_value_increase[GameState.special_coin_value_bonus_index];
+			coin_value++;
 			GameState.sound_script.play_menu_sfx("sell");
 			Display_Special_Message(TRANS_SILVER_COIN_MESSAGE);
 		}
 		else if (coin_type == 5)
 		{
-			coin_value = checked(coin_value + GameState.bonus_GC_coin_value_increase[GameState.special_coin_value_bonus_index]);
-			coin_value = checked(coin_value + 1);
+			coin_value += GameState.bonus_GC_coin_value_increase[GameState.special_coin_value_bonus_index];
+			coin_value++;
 		}
 		else if (coin_type == 6)
 		{
-			coin_value = checked(coin_value + GameState.bonus_XP_coin_value_increase[GameState.special_coin_value_bonus_index]);
+			coin_value += GameState.bonus_XP_coin_value_increase[GameState.special_coin_value_bonus_index];
 			GameState.sound_script.play_menu_sfx("sell");
 			Display_Special_Message(TRANS_BONUS_XP_MESSAGE);
 			GameState.progression_script.Add_XP(15);
-			coin_value = checked(coin_value + 1);
+			coin_value++;
 		}
 		else if (coin_type == 7)
 		{
-			coin_value = checked(coin_value + GameState.bonus_XP_coin_value_increase[GameState.special_coin_value_bonus_index]);
+			coin_value += GameState.bonus_XP_coin_value_increase[GameState.special_coin_value_bonus_index];
 			GameState.sound_script.play_menu_sfx("sell");
 			Display_Special_Message(TRANS_BONUS_XP_MESSAGE);
 			GameState.progression_script.Add_XP(30);
-			coin_value = checked(coin_value + 1);
+			coin_value++;
 		}
 		else if (coin_type == 8)
 		{
-			coin_value = checked(coin_value + GameState.bonus_XP_coin_value_increase[GameState.special_coin_value_bonus_index]);
+			coin_value += GameState.bonus_XP_coin_value_increase[GameState.special_coin_value_bonus_index];
 			GameState.sound_script.play_menu_sfx("sell");
 			Display_Special_Message(TRANS_BONUS_XP_MESSAGE);
 			GameState.progression_script.Add_XP(50);
-			coin_value = checked(coin_value + 1);
+			coin_value++;
 		}
 		else if (coin_type == 9)
 		{
-			coin_value = checked(coin_value + GameState.bonus_giant_coin_value_increase[GameState.special_coin_value_bonus_index]);
-			coin_value = checked(coin_value + 4);
+			coin_value += GameState.bonus_giant_coin_value_increase[GameState.special_coin_value_bonus_index];
+			coin_value += 4;
 			GameState.sound_script.play_menu_sfx("sell");
 			Display_Special_Message(TRANS_SILVER_COIN_MESSAGE);
 			if (GameState.giant_coin_prize_bonus_index > 0)
@@ -423,10 +423,10 @@ public class Pan_Player : MonoBehaviour
 		}
 		else if (coin_type == 10)
 		{
-			coin_value = checked(coin_value + GameState.bonus_GC_coin_value_increase[GameState.special_coin_value_bonus_index]);
+			coin_value += GameState.bonus_GC_coin_value_increase[GameState.special_coin_value_bonus_index];
 			GameState.spawner_script.Special_Coins_Effect();
 			Display_Special_Message(TRANS_GIFT_COIN_MESSAGE);
-			coin_value = checked(coin_value + 1);
+			coin_value++;
 		}
 		else
 		{
@@ -435,7 +435,7 @@ public class Pan_Player : MonoBehaviour
 		if (coin_value > 0)
 		{
 			StartCoroutine_Auto(Add_Coin_To_Player(coin_value, false));
-			StartCoroutine_Auto(Pop_Up_Coin_Income(checked(coin_value + 1)));
+			StartCoroutine_Auto(Pop_Up_Coin_Income(coin_value + 1));
 		}
 		return;
 	}
@@ -458,7 +458,7 @@ public class Pan_Player : MonoBehaviour
 	{
 		if (m_coin_bonus_count > 0)
 		{
-			Transform bonus_message = TRANS_BONUS_MESSAGES[checked(m_coin_bonus_count - 1)];
+			Transform bonus_message = TRANS_BONUS_MESSAGES[m_coin_bonus_count - 1];
 			if (m_floating_bonus_message_up)
 			{
 				float step = Time.deltaTime * BONUS_MESSAGE_SPEED;
