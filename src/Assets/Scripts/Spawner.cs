@@ -117,40 +117,24 @@ public partial class Spawner : MonoBehaviour
         Debug.Log("Spawning new objects.");
 
         GameObject special_coin = (GameObject)Instantiate(this.SPECIAL_COIN_PREFABS[10], this.STARTUP_LOCATION_OF_SPECIAL_COIN_01.position, Quaternion.Euler(-90f, 0f, 0f));
-        float localScale4;
-        float scale2 = localScale4 = special_coin.transform.localScale.x * this.SPECIAL_COIN_FINAL_SCALE;
-        Vector3 localScale5;
-        Vector3 scale_vec1 =  localScale5 = special_coin.transform.localScale;
-        float value1;
-        scale_vec1.x = value1 = scale2;
-        Vector3 applied1;
-        special_coin.transform.localScale = applied1 = scale_vec1;
-        float localScale6;
-        float scale3 = localScale6 = special_coin.transform.localScale.y * this.SPECIAL_COIN_FINAL_SCALE;
-        Vector3 localScale7;
-        Vector3 scale_vec2 =  localScale7 = special_coin.transform.localScale;
-        float value2;
-        scale_vec2.y = value2 = scale3;
-        Vector3 applied2;
-        special_coin.transform.localScale = applied2 = scale_vec2;
+        float scale2 = special_coin.transform.localScale.x * this.SPECIAL_COIN_FINAL_SCALE;
+        Vector3 scale_vec1 = special_coin.transform.localScale;
+        scale_vec1.x = scale2;
+        special_coin.transform.localScale = scale_vec1;
+        float scale3 = special_coin.transform.localScale.y * this.SPECIAL_COIN_FINAL_SCALE;
+        Vector3 scale_vec2 = special_coin.transform.localScale;
+        scale_vec2.y = scale3;
+        special_coin.transform.localScale = scale_vec2;
         GameState.spawner_script.Add_New_Special_Coin(special_coin);
         special_coin = (GameObject)Instantiate(this.SPECIAL_COIN_PREFABS[2], this.STARTUP_LOCATION_OF_SPECIAL_COIN_02.position, Quaternion.Euler(-90f, 0f, 0f));
-        float localScale8;
-        float scale4 = localScale8 = special_coin.transform.localScale.x * this.SPECIAL_COIN_FINAL_SCALE;
-        Vector3 localScale9;
-        Vector3 scale_vec3 =  localScale9 = special_coin.transform.localScale;
-        float value3;
-        scale_vec3.x = value3 = scale4;
-        Vector3 applied3;
-        special_coin.transform.localScale = applied3 = scale_vec3;
-        float localScale10;
-        float scale5 = localScale10 = special_coin.transform.localScale.y * this.SPECIAL_COIN_FINAL_SCALE;
-        Vector3 localScale11;
-        Vector3 scale_vec4 =  localScale11 = special_coin.transform.localScale;
-        float value4;
-        scale_vec4.y = value4 = scale5;
-        Vector3 applied4;
-        special_coin.transform.localScale = applied4 = scale_vec4;
+        float scale4 = special_coin.transform.localScale.x * this.SPECIAL_COIN_FINAL_SCALE;
+        Vector3 scale_vec3 = special_coin.transform.localScale;
+        scale_vec3.x = scale4;
+        special_coin.transform.localScale = scale_vec3;
+        float scale5 = special_coin.transform.localScale.y * this.SPECIAL_COIN_FINAL_SCALE;
+        Vector3 scale_vec4 = special_coin.transform.localScale;
+        scale_vec4.y = scale5;
+        special_coin.transform.localScale = scale_vec4;
         GameState.spawner_script.Add_New_Special_Coin(special_coin);
         GameState.spawner_script.Save_Special_Coins_In_Game();
         Quaternion quaternion = new Quaternion(0f, 0f, 0f, 0f);
@@ -180,39 +164,26 @@ public partial class Spawner : MonoBehaviour
                 coin_type = UnityEngine.Random.Range(1, this.COIN_PREFAB_INDEX_GIANT);
             }
             GameObject coin = (GameObject)Instantiate(this.SPECIAL_COIN_PREFABS[coin_type], this.TRANS_GIANT_COIN_SPAWN.position, this.TRANS_COIN_SPAWN.rotation);
-            Vector3 position;
-            Vector3 new_position =  position = coin.transform.position;
+            Vector3 new_position = coin.transform.position;
             float value = this.SCE_Offsets[i].x;
             new_position.x = value;
-            Vector3 applied_position;
-            coin.transform.position = applied_position = new_position;
-            Vector3 position2;
-            Vector3 new_position2 =  position2 = coin.transform.position;
+            coin.transform.position = new_position;
+            Vector3 new_position2 = coin.transform.position;
             value = this.SCE_Offsets[i].y;
             new_position2.z = value;
-            Vector3 applied_position2;
-            coin.transform.position = applied_position2 = new_position2;
-            float localScale;
-            float scale_x = localScale = coin.transform.localScale.x * this.SPECIAL_COIN_FINAL_SCALE;
-            Vector3 localScale2;
-            Vector3 new_scale =  localScale2 = coin.transform.localScale;
-            new_scale.x = value = scale_x;
-            Vector3 applied_scale;
-            coin.transform.localScale = applied_scale = new_scale;
-            float localScale3;
-            float scale_y = localScale3 = coin.transform.localScale.y * this.SPECIAL_COIN_FINAL_SCALE;
-            Vector3 localScale4;
-            Vector3 new_scale2 =  localScale4 = coin.transform.localScale;
-            new_scale2.y = value = scale_y;
-            Vector3 applied_scale2;
-            coin.transform.localScale = applied_scale2 = new_scale2;
-            float localScale5;
-            float scale_z = localScale5 = coin.transform.localScale.z * this.SPECIAL_COIN_FINAL_SCALE;
-            Vector3 localScale6;
-            Vector3 new_scale3 =  localScale6 = coin.transform.localScale;
-            new_scale3.z = value = scale_z;
-            Vector3 applied_scale3;
-            coin.transform.localScale = applied_scale3 = new_scale3;
+            coin.transform.position = new_position2;
+            float scale_x = coin.transform.localScale.x * this.SPECIAL_COIN_FINAL_SCALE;
+            Vector3 new_scale = coin.transform.localScale;
+            new_scale.x = scale_x;
+            coin.transform.localScale = new_scale;
+            float scale_y = coin.transform.localScale.y * this.SPECIAL_COIN_FINAL_SCALE;
+            Vector3 new_scale2 = coin.transform.localScale;
+            new_scale2.y = scale_y;
+            coin.transform.localScale = new_scale2;
+            float scale_z = coin.transform.localScale.z * this.SPECIAL_COIN_FINAL_SCALE;
+            Vector3 new_scale3 = coin.transform.localScale;
+            new_scale3.z = scale_z;
+            coin.transform.localScale = new_scale3;
             if (GameState.device_generation == 1 || GameState.device_generation == 2)
             {
                 coin.transform.localScale = (coin.transform.localScale + new Vector3(0.25f, 0.25f, 0.25f)) * 0.9f;
@@ -230,13 +201,10 @@ public partial class Spawner : MonoBehaviour
         GameState.sound_script.play_character_sfx("giant_coin_falling");
         yield return new WaitForSeconds(1);
         GameObject coin = (GameObject)Instantiate(this.SPECIAL_COIN_PREFABS[this.COIN_PREFAB_INDEX_GIANT], this.TRANS_GIANT_COIN_SPAWN.position, this.TRANS_GIANT_COIN_SPAWN.rotation);
-        float z;
-        float velocity_z = z = 1.1f;
-        Vector3 velocity;
-        Vector3 new_velocity =  velocity = coin.rigidbody.velocity;
+        float velocity_z = 1.1f;
+        Vector3 new_velocity = coin.rigidbody.velocity;
         new_velocity.z = velocity_z;
-        Vector3 applied_velocity;
-        coin.rigidbody.velocity = applied_velocity = new_velocity;
+        coin.rigidbody.velocity = new_velocity;
         this.Add_New_Special_Coin(coin);
         this.Save_Special_Coins_In_Game();
     }
@@ -295,50 +263,38 @@ public partial class Spawner : MonoBehaviour
                 new_coin = this.Spawn_Coin(offset_location, spawn_trans.rotation);
                 coin_script = (Coin)new_coin.GetComponent(typeof(Coin));
                 coin_script.StartCoroutine_Auto(coin_script.Arrive_From_Shower(false));
-                float z;
-                float value = z = new_coin.rigidbody.velocity.z + 0.1f;
-                Vector3 velocity;
-                Vector3 new_velocity =  velocity = new_coin.rigidbody.velocity;
+                float value = new_coin.rigidbody.velocity.z + 0.1f;
+                Vector3 new_velocity = new_coin.rigidbody.velocity;
                 new_velocity.z = value;
-                Vector3 applied_velocity;
-                new_coin.rigidbody.velocity = applied_velocity = new_velocity;
+                new_coin.rigidbody.velocity = new_velocity;
                 coin_trans = new_coin.transform;
-                float x;
-                value = x = coin_trans.position.x + (float)j * 0.46f;
-                Vector3 position;
-                Vector3 new_position =  position = coin_trans.position;
+                value = coin_trans.position.x + (float)j * 0.46f;
+                Vector3 new_position = coin_trans.position;
                 new_position.x = value;
-                Vector3 applied_position;
-                coin_trans.position = applied_position = new_position;
-                float x2;
-                Vector3 position2;
+                coin_trans.position = new_position;
                 Vector3 shift_a;
-                float x3;
-                Vector3 position3;
                 Vector3 shift_b;
-                Vector3 shift_c;
                 if (i == 1)
                 {
                     if (j == 0)
                     {
-                        value = x2 = coin_trans.position.x + 0.25f;
-                        shift_a = position2 = coin_trans.position;
-                        shift_a.x = value = x2;
-                        coin_trans.position = shift_b = shift_a;
+                        value = coin_trans.position.x + 0.25f;
+                        shift_a = coin_trans.position;
+                        shift_a.x = value;
+                        coin_trans.position = shift_a;
                     }
                     else if (j == 2)
                     {
-                        value = x3 = coin_trans.position.x - 0.25f;
-                        shift_b = position3 = coin_trans.position;
-                        shift_b.x = value = x3;
-                        coin_trans.position = shift_c = shift_b;
+                        value = coin_trans.position.x - 0.25f;
+                        shift_b = coin_trans.position;
+                        shift_b.x = value;
+                        coin_trans.position = shift_b;
                     }
                 }
-                float z2;
-                value = z2 = coin_trans.position.z + (float)i * 0.25f;
-                new_position = position = coin_trans.position;
-                new_position.z = value = z2;
-                coin_trans.position = applied_position = new_position;
+                value = coin_trans.position.z + (float)i * 0.25f;
+                new_position = coin_trans.position;
+                new_position.z = value;
+                coin_trans.position = new_position;
                 yield return new WaitForSeconds(0.1f);
             }
         }
@@ -350,21 +306,14 @@ public partial class Spawner : MonoBehaviour
             coin_script = (Coin)new_coin.GetComponent(typeof(Coin));
             coin_script.StartCoroutine_Auto(coin_script.Arrive_From_Shower(true));
             coin_trans = new_coin.transform;
-            float x5;
-            float random_value = x5 = coin_trans.position.x + UnityEngine.Random.Range(0f, 0.92f);
-            Vector3 position5;
-            Vector3 new_position3 =  position5 = coin_trans.position;
-            float value2;
-            new_position3.x = value2 = random_value;
-            Vector3 applied_position3;
-            coin_trans.position = applied_position3 = new_position3;
-            float z3;
-            random_value = z3 = coin_trans.position.z + UnityEngine.Random.Range(0f, 0.5f);
-            Vector3 position6;
-            Vector3 new_position4 =  position6 = coin_trans.position;
-            new_position4.z = value2 = random_value;
-            Vector3 applied_position4;
-            coin_trans.position = applied_position4 = new_position4;
+            float random_value = coin_trans.position.x + UnityEngine.Random.Range(0f, 0.92f);
+            Vector3 new_position3 = coin_trans.position;
+            new_position3.x = random_value;
+            coin_trans.position = new_position3;
+            random_value = coin_trans.position.z + UnityEngine.Random.Range(0f, 0.5f);
+            Vector3 new_position4 = coin_trans.position;
+            new_position4.z = random_value;
+            coin_trans.position = new_position4;
             i++;
         }
     }
@@ -577,20 +526,14 @@ public partial class Spawner : MonoBehaviour
 			{
 				if ((bool)coin_new)
 				{
-					float x;
-					float value = x = coin_new.transform.localScale.x * this.INCREMENTAL_SPECIAL_SCALE;
-					Vector3 localScale;
-					Vector3 new_scale =  localScale = coin_new.transform.localScale;
+					float value = coin_new.transform.localScale.x * this.INCREMENTAL_SPECIAL_SCALE;
+					Vector3 new_scale = coin_new.transform.localScale;
 					new_scale.x = value;
-					Vector3 applied_scale;
-					coin_new.transform.localScale = applied_scale = new_scale;
-					float y;
-					value = y = coin_new.transform.localScale.y * this.INCREMENTAL_SPECIAL_SCALE;
-					Vector3 localScale2;
-					Vector3 new_scale2 =  localScale2 = coin_new.transform.localScale;
+					coin_new.transform.localScale = new_scale;
+					value = coin_new.transform.localScale.y * this.INCREMENTAL_SPECIAL_SCALE;
+					Vector3 new_scale2 = coin_new.transform.localScale;
 					new_scale2.y = value;
-					Vector3 applied_scale2;
-					coin_new.transform.localScale = applied_scale2 = new_scale2;
+					coin_new.transform.localScale = new_scale2;
 					yield return new WaitForSeconds(0.01f);
 				}
 			}
@@ -715,7 +658,6 @@ public partial class Spawner : MonoBehaviour
 			GameObject coin = (GameObject)Instantiate(prefab, spawn_trans.position, spawn_trans.rotation);
 			this.Add_New_Gold_Coin(coin, wcube);
 			Transform coin_trans = coin.transform;
-			int angle;
 			Coin coin_script;
 			float x;
 			Vector3 position;
@@ -723,13 +665,10 @@ public partial class Spawner : MonoBehaviour
 			Vector3 position2;
 			int random_angle;
 			Vector3 eulerAngles;
-			float z2;
 			int random_angle2;
 			Vector3 eulerAngles2;
-			float z3;
 			int random_angle3;
 			Vector3 eulerAngles3;
-			float z4;
 			if (i < enter)
 			{
 				x = coin_trans.position.x + (float)(i % shortside_max) * gap;
@@ -741,9 +680,9 @@ public partial class Spawner : MonoBehaviour
 				position2.z = z;
 				coin_trans.position = position2;
 				// suffle coins
-				random_angle = angle = UnityEngine.Random.Range(0, 360);
+				random_angle = UnityEngine.Random.Range(0, 360);
 				eulerAngles = coin_trans.eulerAngles;
-				eulerAngles.z = z2 = random_angle;
+				eulerAngles.z = random_angle;
 				coin_trans.eulerAngles = eulerAngles;
 				coin_trans.localScale = offsetmod * base_scale;
 			}
@@ -759,9 +698,9 @@ public partial class Spawner : MonoBehaviour
 				position2.z = z;
 				coin_trans.position = position2;
 				// suffle coins
-				random_angle2 = angle = UnityEngine.Random.Range(0, 360);
+				random_angle2 = UnityEngine.Random.Range(0, 360);
 				eulerAngles2 = coin_trans.eulerAngles;
-				eulerAngles2.z = z3 = random_angle2;
+				eulerAngles2.z = random_angle2;
 				coin_trans.eulerAngles = eulerAngles2;
 				coin_trans.localScale = offsetmod * (base_scale + 0.05f + extragap_end);
 			}
@@ -777,9 +716,9 @@ public partial class Spawner : MonoBehaviour
 				position2.z = z;
 				coin_trans.position = position2;
 				// suffle coins
-				random_angle3 = angle = UnityEngine.Random.Range(0, 360);
+				random_angle3 = UnityEngine.Random.Range(0, 360);
 				eulerAngles3 = coin_trans.eulerAngles;
-				eulerAngles3.z = z4 = random_angle3;
+				eulerAngles3.z = random_angle3;
 				coin_trans.eulerAngles = eulerAngles3;
 				coin_trans.localScale = offsetmod * (base_scale + 0.05f + extragap_end);
 			}
@@ -826,43 +765,31 @@ public partial class Spawner : MonoBehaviour
 			float value;
 			if (coin_type != this.COIN_PREFAB_INDEX_GIANT)
 			{
-				float scale;
-				value = scale = coin_transform.localScale.x * this.SPECIAL_COIN_FINAL_SCALE;
-				Vector3 localScale;
-				Vector3 new_scale =  localScale = coin_transform.localScale;
-				new_scale.x = value = scale;
-				Vector3 applied_scale;
-				coin_transform.localScale = applied_scale = new_scale;
-				float scale2;
-				value = scale2 = coin_transform.localScale.y * this.SPECIAL_COIN_FINAL_SCALE;
-				Vector3 localScale2;
-				Vector3 new_scale2 =  localScale2 = coin_transform.localScale;
-				new_scale2.y = value = scale2;
-				Vector3 applied_scale2;
-				coin_transform.localScale = applied_scale2 = new_scale2;
+				value = coin_transform.localScale.x * this.SPECIAL_COIN_FINAL_SCALE;
+				Vector3 new_scale = coin_transform.localScale;
+				new_scale.x = value;
+				coin_transform.localScale = new_scale;
+				value = coin_transform.localScale.y * this.SPECIAL_COIN_FINAL_SCALE;
+				Vector3 new_scale2 = coin_transform.localScale;
+				new_scale2.y = value;
+				coin_transform.localScale = new_scale2;
 				if (GameState.device_generation == 1 || GameState.device_generation == 2)
 				{
 					coin_transform.localScale = (coin_transform.localScale + new Vector3(0.25f, 0.25f, 0.25f)) * 0.9f;
 				}
 			}
 			float saved_value = sTools.Get_Pref(GameState.game_type + "_s_sp_coin_x" + i, 0f);
-			Vector3 position;
-			Vector3 new_position =  position = coin_transform.position;
-			new_position.x = value = saved_value;
-			Vector3 applied_position;
-			coin_transform.position = applied_position = new_position;
+			Vector3 new_position = coin_transform.position;
+			new_position.x = saved_value;
+			coin_transform.position = new_position;
 			float height = 0.17f;
-			Vector3 position2;
-			Vector3 new_position2 =  position2 = coin_transform.position;
-			new_position2.y = value = height;
-			Vector3 applied_position2;
-			coin_transform.position = applied_position2 = new_position2;
+			Vector3 new_position2 = coin_transform.position;
+			new_position2.y = height;
+			coin_transform.position = new_position2;
 			saved_value = sTools.Get_Pref(GameState.game_type + "_s_sp_coin_z" + i, 0f);
-			Vector3 position3;
-			Vector3 new_position3 =  position3 = coin_transform.position;
-			new_position3.z = value = saved_value;
-			Vector3 applied_position3;
-			coin_transform.position = applied_position3 = new_position3;
+			Vector3 new_position3 = coin_transform.position;
+			new_position3.z = saved_value;
+			coin_transform.position = new_position3;
 			if (coin_type == this.COIN_PREFAB_INDEX_GIANT)
 			{
 				coin_script = (Coin)coin.GetComponent(typeof(Coin));
