@@ -1261,9 +1261,9 @@ public class  GameState : MonoBehaviour
 		var time_limit = bonus_online_seconds_per_coin[coin_regen_bonus_index];
 		
 		var seconds_display = time_limit - (time_in_seconds % time_limit);
-		var minus_sign = !(seconds_display < 10 && seconds_display >= 0) ? ":" : ":0";
+		var seconds_prefix = !(seconds_display < 10 && seconds_display >= 0) ? ":" : ":0";
 		
-		TEXT_REGEN_TIMER.text = minus_sign + seconds_display.ToString();
+		TEXT_REGEN_TIMER.text = seconds_prefix + seconds_display.ToString();
 		
 		// play sound 2 seconds before the coin gets added
 		if (((time_in_seconds + 2) % time_limit) == 0) {

@@ -13,7 +13,7 @@ public class GameSelectionCameraBehavior : MonoBehaviour
 
     public virtual GameObject FindClosestGameModelToCamera()
     {
-        var closestModelPosition = gameSceneModels[0].transform.parent.transform.InverseTransformPoint(Camera.main.transform.position);
+        var cameraLocalPosition = gameSceneModels[0].transform.parent.transform.InverseTransformPoint(Camera.main.transform.position);
         GameObject closestModel = null;
         float curDistance;
         var dist = Mathf.Infinity;
@@ -23,7 +23,7 @@ public class GameSelectionCameraBehavior : MonoBehaviour
             while (modelIndex < models.Length)
             {
                 var model = models[modelIndex];
-                curDistance = (model.transform.localPosition - closestModelPosition).sqrMagnitude;
+                curDistance = (model.transform.localPosition - cameraLocalPosition).sqrMagnitude;
                 if (!(curDistance >= dist))
                 {
                     dist = curDistance;

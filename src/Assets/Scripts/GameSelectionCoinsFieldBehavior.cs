@@ -36,14 +36,14 @@ public class GameSelectionCoinsFieldBehavior : MonoBehaviour
         int ySize = 8;
         int zSize = 20;
         float offsetX = 4.8f;
-        GameObject coinPrefab = null;
+        GameObject coin = null;
         for (int x = 0; x < xSize; x++) {
             for (int z = 0; z < zSize; z++) {
                 int coinIndex = UnityEngine.Random.Range(0, CoinPrefabs.Length);
-                coinPrefab = (GameObject)Instantiate(CoinPrefabs[coinIndex], new Vector3(x - xSize / 2, -3f, z - zSize / 2), Quaternion.identity);
-                coinPrefab.transform.localScale = new Vector3(6, 6, 6);
-                coinPrefab.transform.parent = transform;
-                coinPrefab.tag = "GameSelectionSceneCoin";
+                coin = (GameObject)Instantiate(CoinPrefabs[coinIndex], new Vector3(x - xSize / 2, -3f, z - zSize / 2), Quaternion.identity);
+                coin.transform.localScale = new Vector3(6, 6, 6);
+                coin.transform.parent = transform;
+                coin.tag = "GameSelectionSceneCoin";
             }
         }
     }

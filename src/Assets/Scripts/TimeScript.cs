@@ -34,15 +34,15 @@ public class TimeScript : MonoBehaviour {
 		
 		
 		System.DateTime dateTime = System.DateTime.Now;
-		int year_of_logoff = sTools.Get_Pref( GameState.game_type + "_logoff_month" , 0);
+		int month_of_logoff = sTools.Get_Pref( GameState.game_type + "_logoff_month" , 0);
 		
-		if ( dateTime.Month == 1 && year_of_logoff == 12) {
+		if ( dateTime.Month == 1 && month_of_logoff == 12) {
 			return MAX_HOUR_DIFF*60;
 		}
 		
 
 		
-		int month_diff = dateTime.Month - year_of_logoff;
+		int month_diff = dateTime.Month - month_of_logoff;
 
 		
 		int day_diff = dateTime.Day - sTools.Get_Pref( GameState.game_type + "_logoff_day" , 0) ;

@@ -44,8 +44,7 @@ public class TutorialPopup : MonoBehaviour
 
     public virtual void Check_Tutorial(int collider_num, int state_num)
     {
-        int collider = collider_num;
-        if (collider == -1)
+        if (collider_num == -1)
         {
             if (m_got_single_drop_tip_once == 0)
             {
@@ -68,7 +67,7 @@ public class TutorialPopup : MonoBehaviour
                 }
             }
         }
-        else if (collider == (3))
+        else if (collider_num == 3)
         {
             if (m_got_triple_coin_once == 0)
             {
@@ -79,7 +78,7 @@ public class TutorialPopup : MonoBehaviour
                 }
             }
         }
-        else if (collider == (4))
+        else if (collider_num == 4)
         {
             if (m_got_coin_attack_once == 0)
             {

@@ -114,18 +114,18 @@ public class Pan_Player : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other_collider)
 	{
-		GameObject game_object__ = other_collider.gameObject;
-		Coin coin_script_ = (Coin)game_object__.GetComponent(typeof(Coin));
-		if ((bool)coin_script_)
+		GameObject other_game_object = other_collider.gameObject;
+		Coin coin_script = (Coin)other_game_object.GetComponent(typeof(Coin));
+		if ((bool)coin_script)
 		{
-			if (coin_script_.m_coin_type == 0)
+			if (coin_script.m_coin_type == 0)
 			{
 				GameState.progression_script.Add_XP(Progression.basic_coin_xp);
 			}
 			else
 			{
-				Apply_Special_Coin_Effect(coin_script_.m_coin_type);
-				if (coin_script_.m_coin_type == 4)
+				Apply_Special_Coin_Effect(coin_script.m_coin_type);
+				if (coin_script.m_coin_type == 4)
 				{
 					GameState.progression_script.Add_XP(Progression.silver_coin_xp);
 				}
@@ -138,24 +138,24 @@ public class Pan_Player : MonoBehaviour
 					GameState.progression_script.Add_XP(GameState.bonus_xp_for_prizes_and_special_coins + 1);
 				}
 			}
-			Coin_Drop_Bonus(coin_script_.m_coin_type);
+			Coin_Drop_Bonus(coin_script.m_coin_type);
 			StartCoroutine_Auto(Add_Coin_To_Player(1, false));
 			GameState.sound_script.play_collision_sfx("new_coin");
-			game_object__.rigidbody.velocity = new Vector3(0f, 0f, 0f);
-			GameState.spawner_script.Remove_Coin(game_object__);
-			if (coin_script_.m_coin_type != 0)
+			other_game_object.rigidbody.velocity = new Vector3(0f, 0f, 0f);
+			GameState.spawner_script.Remove_Coin(other_game_object);
+			if (coin_script.m_coin_type != 0)
 			{
 				GameState.spawner_script.Save_Special_Coins_In_Game();
 			}
 		}
-		else if (game_object__.tag == "Trinket")
+		else if (other_game_object.tag == "Trinket")
 		{
 			GameState.progression_script.Add_XP(Progression.prize_coin_xp);
 			if (GameState.bonus_xp_for_prizes_and_special_coins > 0)
 			{
 				GameState.progression_script.Add_XP(GameState.bonus_xp_for_prizes_and_special_coins + 1);
 			}
-			GameState.collections_manager_script.StartCoroutine_Auto(GameState.collections_manager_script.Trinket_Recieved(game_object__));
+			GameState.collections_manager_script.StartCoroutine_Auto(GameState.collections_manager_script.Trinket_Recieved(other_game_object));
 			GameState.sound_script.play_character_sfx("prize_recieved");
 			Prize_Message_Start();
 		}

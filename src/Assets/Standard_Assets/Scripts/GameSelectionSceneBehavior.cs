@@ -12,8 +12,8 @@ public class GameSelectionSceneBehavior : MonoBehaviour
 		GameState.sound_is_on      = PlayerPrefs.GetInt( "sound_onoff", 1 );
 		GameState.device_generation = sTools.Get_Device_Generation();
 		GameState.testing_in_editor = SystemInfo.deviceUniqueIdentifier == "UnityEditor";
-		int show_ads = sTools.Get_Pref("IAB_no_ads", 0);
-		if ( show_ads == 0 )
+		int no_ads = sTools.Get_Pref("IAB_no_ads", 0);
+		if ( no_ads == 0 )
 		{
 			GameObject existing = GameObject.Find( "AdMobAndroidManager" );
 			if ( !existing )
@@ -29,24 +29,24 @@ public class GameSelectionSceneBehavior : MonoBehaviour
 	
 		adjust_screen();
 
-		GameObject m_flurry_obj = GameObject.Find( "Flurry(Clone)" );
-		if ( !m_flurry_obj )
+		GameObject flurry_obj = GameObject.Find( "Flurry(Clone)" );
+		if ( !flurry_obj )
 		{
-			m_flurry_obj = ( GameObject )Instantiate( FLURRY_PREFAB );
+			flurry_obj = ( GameObject )Instantiate( FLURRY_PREFAB );
 		}
-		m_flurry = m_flurry_obj.GetComponent("Flurry");
+		m_flurry = flurry_obj.GetComponent("Flurry");
 
-		GameObject m_IAB_obj = GameObject.Find("IABAndroidManager");
-		if ( !m_IAB_obj )
+		GameObject iab_obj = GameObject.Find("IABAndroidManager");
+		if ( !iab_obj )
 		{
-			m_IAB_obj = ( GameObject )Instantiate( IAB_PREFAB );
+			iab_obj = ( GameObject )Instantiate( IAB_PREFAB );
 		}
 		GameState.IAB_script.connect_references();
 
-		GameObject m_Tapjoy_obj = GameObject.Find("TapjoyAndroidManager");
-		if ( !m_Tapjoy_obj )
+		GameObject tapjoy_obj = GameObject.Find("TapjoyAndroidManager");
+		if ( !tapjoy_obj )
 		{
-			m_Tapjoy_obj = ( GameObject )Instantiate( TAPJOY_PREFAB );
+			tapjoy_obj = ( GameObject )Instantiate( TAPJOY_PREFAB );
 		}
 	}
 
@@ -55,7 +55,7 @@ public class GameSelectionSceneBehavior : MonoBehaviour
 		float resW = Screen.width;
 		float resH = Screen.height;
 
-		float AspectRatio = ( float )( resW / resH );
+		float AspectRatio = resW / resH;
 
 		if ( resW == 320 && resH == 480 || AspectRatio == 2.0f/3.0f )
 		{

@@ -212,12 +212,12 @@ public virtual void UpdateStats(){
 	totalLevelTextAmount.text = total_levels.ToString();	
 	
 	GetPrizeStats();
-	string num = ((current_num_prizes/total_num_prizes)*100).ToString();
-	int dotIndex = num.IndexOf(".");
+	string percent = ((current_num_prizes/total_num_prizes)*100).ToString();
+	int dotIndex = percent.IndexOf(".");
 	if (dotIndex > 0)
-		prizeCollectionTextAmount.text = num.Substring(0,dotIndex+2).ToString();
+		prizeCollectionTextAmount.text = percent.Substring(0,dotIndex+2);
 	else
-		prizeCollectionTextAmount.text = num.ToString();
+		prizeCollectionTextAmount.text = percent;
 	prizeCollectionTextAmount.text = prizeCollectionTextAmount.text + "%";
 	coinRegenOfflineAmount.text = "1 coin per " + GameState.Get_Offline_Regen_Rate() + " min.";
 	coinRegenOnlineAmount.text = "1 coin per " + GameState.Get_Online_Regen_Rate() + " sec.";
@@ -242,8 +242,8 @@ void GetPrizeStats(){
 		number_of_bonuses = 8;
 	for(int i = 0; i < chest_size * number_of_bonuses ; i++)
 	{
-		string test = closestGameModelGameType+"_collectable"+(i/chest_size).ToString()+string.Empty+(i%chest_size).ToString();
-		int level = sTools.Get_Pref(test, 0);
+		string pref_key = closestGameModelGameType+"_collectable"+(i/chest_size).ToString()+string.Empty+(i%chest_size).ToString();
+		int level = sTools.Get_Pref(pref_key, 0);
 		if(level > 6)
 			level = 6; 
 		current_num_prizes+= level;

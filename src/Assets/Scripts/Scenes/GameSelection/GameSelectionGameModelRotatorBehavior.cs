@@ -108,8 +108,8 @@ public class GameSelectionGameModelRotatorBehavior : MonoBehaviour
 				transform.localEulerAngles = new Vector3(0, transform.localEulerAngles.y - (delta.x * pixel_to_gamespace_ratio),0);
 			if(InputTools.Phase_is_Ended(touch))
 			{
-				GameSelectionGUIBehavior m_table = gameSelectionGUI.GetComponent(typeof(GameSelectionGUIBehavior)) as GameSelectionGUIBehavior;
-				m_table.timeSinceUserLastSwiped = Time.time;
+				GameSelectionGUIBehavior gui_behavior = gameSelectionGUI.GetComponent(typeof(GameSelectionGUIBehavior)) as GameSelectionGUIBehavior;
+				gui_behavior.timeSinceUserLastSwiped = Time.time;
 				direction_swiped = position_this_frame - original_position; 
 				m_movement_locked = true;
 				
