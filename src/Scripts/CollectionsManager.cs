@@ -333,13 +333,12 @@ public class CollectionsManager : MonoBehaviour
 
 	public virtual void Remove_Trinket_From_Play(GameObject trinket)
 	{
-		for (int num = 0; num < a_obj_trinkets_in_play_area.length; num++)
+		for (int i = 0; i < a_obj_trinkets_in_play_area.length; i++)
 		{
-			if (trinket == (GameObject)a_obj_trinkets_in_play_area[num])
+			if (trinket == (GameObject)a_obj_trinkets_in_play_area[i])
 			{
-				global::UnityEngine.Vector2 vector = (global::UnityEngine.Vector2)a_indices_trinkets_in_play_area[num];
-				a_obj_trinkets_in_play_area.RemoveAt(num);
-				a_indices_trinkets_in_play_area.RemoveAt(num);
+				a_obj_trinkets_in_play_area.RemoveAt(i);
+				a_indices_trinkets_in_play_area.RemoveAt(i);
 				UnityEngine.Object.Destroy(trinket);
 			}
 		}
@@ -347,44 +346,44 @@ public class CollectionsManager : MonoBehaviour
 
 	public virtual void Add_To_Collection(int set_value, int member_value)
 	{
-		object obj = GameState.game_type + "_collectable" + set_value.ToString() + member_value.ToString();
-		int num = sTools.Get_Pref((string)obj, 0);
-		PlayerPrefs.SetInt((string)obj, num + 1);
+		string pref_key = GameState.game_type + "_collectable" + set_value.ToString() + member_value.ToString();
+		int count = sTools.Get_Pref(pref_key, 0);
+		PlayerPrefs.SetInt(pref_key, count + 1);
 		Collection collection = COLLECTIONS_ARRAY[set_value];
 		collection.Update_Tier_Status();
 	}
 
 	public virtual void Remove_From_Collection(int set_value, int member_value)
 	{
-		object obj = GameState.game_type + "_collectable" + set_value.ToString() + member_value.ToString();
-		int num = sTools.Get_Pref((string)obj, 0);
-		PlayerPrefs.SetInt((string)obj, num - 1);
+		string pref_key = GameState.game_type + "_collectable" + set_value.ToString() + member_value.ToString();
+		int count = sTools.Get_Pref(pref_key, 0);
+		PlayerPrefs.SetInt(pref_key, count - 1);
 	}
 
 	public virtual void Set_Collectable_Counts_Display_Start()
 	{
-		int num = COLLECTIONS_ARRAY.Length * COLLECTION_SIZE;
-		for (int num2 = 0; num2 < num; num2++)
+		int total = COLLECTIONS_ARRAY.Length * COLLECTION_SIZE;
+		for (int i = 0; i < total; i++)
 		{
-			object obj = GameState.game_type + "_collectable" + (int)num2 / COLLECTION_SIZE + string.Empty + num2 % COLLECTION_SIZE;
-			int num3 = sTools.Get_Pref((string)obj, 0);
-			int num4 = num2 / COLLECTION_SIZE;
-			global::Collection collection = COLLECTIONS_ARRAY[num4];
+			string pref_key = GameState.game_type + "_collectable" + i / COLLECTION_SIZE + string.Empty + i % COLLECTION_SIZE;
+			int count = sTools.Get_Pref(pref_key, 0);
+			int collection_index = i / COLLECTION_SIZE;
+			Collection collection = COLLECTIONS_ARRAY[collection_index];
 			collection.StartCoroutine_Auto(collection.Attach_Lock_Icon());
-			collection.m_collection_index = num4;
-			collection.A_COLLECTABLES_TEXT[num2 % COLLECTION_SIZE].text = "x" + num3;
+			collection.m_collection_index = collection_index;
+			collection.A_COLLECTABLES_TEXT[i % COLLECTION_SIZE].text = "x" + count;
 		}
 	}
 
 	public virtual void Set_Collectable_Counts_Display()
 	{
-		int num = COLLECTIONS_ARRAY.Length * COLLECTION_SIZE;
-		for (int i = 0; i < num; i++)
+		int total = COLLECTIONS_ARRAY.Length * COLLECTION_SIZE;
+		for (int i = 0; i < total; i++)
 		{
-			object obj = GameState.game_type + "_collectable" + (i / COLLECTION_SIZE) + string.Empty + (i % COLLECTION_SIZE);
-			int value = sTools.Get_Pref((string)obj, 0);
-			int num2 = i / COLLECTION_SIZE;
-			COLLECTIONS_ARRAY[num2].A_COLLECTABLES_TEXT[i % COLLECTION_SIZE].text = "x" + value;
+			string pref_key = GameState.game_type + "_collectable" + (i / COLLECTION_SIZE) + string.Empty + (i % COLLECTION_SIZE);
+			int count = sTools.Get_Pref(pref_key, 0);
+			int collection_index = i / COLLECTION_SIZE;
+			COLLECTIONS_ARRAY[collection_index].A_COLLECTABLES_TEXT[i % COLLECTION_SIZE].text = "x" + count;
 		}
 	}
 
@@ -613,34 +612,31 @@ public class CollectionsManager : MonoBehaviour
 
 	public virtual void Move_Sell_Area_Up()
 	{
-		int num = default(int);
+		int ads_index;
 		if (GameState.should_show_ads)
 		{
-			num = 0;
+			ads_index = 0;
 		}
 		else
 		{
-			num = 1;
+			ads_index = 1;
 		}
 		if (GameState.game_type == "Christmas")
 		{
-			float num2 = ADS_SELECTED_BACKGROUND_POS_Y_CHRISTMAS[num];
-			global::UnityEngine.Vector3 localPosition = OBJ_SELECTED_BACKGROUND.transform.localPosition;
-			localPosition.y = num2;
+			Vector3 localPosition = OBJ_SELECTED_BACKGROUND.transform.localPosition;
+			localPosition.y = ADS_SELECTED_BACKGROUND_POS_Y_CHRISTMAS[ads_index];
 			OBJ_SELECTED_BACKGROUND.transform.localPosition = localPosition;
 		}
 		else if (GameState.game_type == "Valentines")
 		{
-			float num3 = ADS_SELECTED_BACKGROUND_POS_Y_VALENTINE[num];
-			global::UnityEngine.Vector3 localPosition2 = OBJ_SELECTED_BACKGROUND.transform.localPosition;
-			localPosition2.y = num3;
+			Vector3 localPosition2 = OBJ_SELECTED_BACKGROUND.transform.localPosition;
+			localPosition2.y = ADS_SELECTED_BACKGROUND_POS_Y_VALENTINE[ads_index];
 			OBJ_SELECTED_BACKGROUND.transform.localPosition = localPosition2;
 		}
 		else if (GameState.game_type == "Easter")
 		{
-			float num4 = ADS_SELECTED_BACKGROUND_POS_Y_EASTER[num];
-			global::UnityEngine.Vector3 localPosition3 = OBJ_SELECTED_BACKGROUND.transform.localPosition;
-			localPosition3.y = num4;
+			Vector3 localPosition3 = OBJ_SELECTED_BACKGROUND.transform.localPosition;
+			localPosition3.y = ADS_SELECTED_BACKGROUND_POS_Y_EASTER[ads_index];
 			OBJ_SELECTED_BACKGROUND.transform.localPosition = localPosition3;
 		}
 	}
@@ -672,28 +668,28 @@ public class CollectionsManager : MonoBehaviour
 		{
 			return;
 		}
-		int num = 0;
+		int saved_count = 0;
 		for (int i = 0; i < a_indices_trinkets_in_play_area.length; i++)
 		{
-			global::UnityEngine.Vector2 vector = (global::UnityEngine.Vector2)a_indices_trinkets_in_play_area[i];
+			Vector2 trinket_values = (Vector2)a_indices_trinkets_in_play_area[i];
 			if (i >= a_obj_trinkets_in_play_area.length)
 			{
 				UnityEngine.Debug.Log("WARNING a_indices_trinkets_in_play_area.length > a_obj_trinkets_in_play_area.length");
 				break;
 			}
-			GameObject gameObject = (GameObject)a_obj_trinkets_in_play_area[i];
-			global::UnityEngine.Transform transform = gameObject.transform;
-			PlayerPrefs.SetInt(GameState.game_type + "_s_trink_set" + i, (int)vector.x);
-			PlayerPrefs.SetInt(GameState.game_type + "_s_trink_member" + i, (int)vector.y);
-			PlayerPrefs.SetFloat(GameState.game_type + "_s_trink_pos_x" + i, transform.position.x);
-			PlayerPrefs.SetFloat(GameState.game_type + "_s_trink_pos_y" + i, transform.position.y);
-			PlayerPrefs.SetFloat(GameState.game_type + "_s_trink_pos_z" + i, transform.position.z);
-			PlayerPrefs.SetFloat(GameState.game_type + "_s_trink_angle_x" + i, transform.eulerAngles.x);
-			PlayerPrefs.SetFloat(GameState.game_type + "_s_trink_angle_y" + i, transform.eulerAngles.y);
-			PlayerPrefs.SetFloat(GameState.game_type + "_s_trink_angle_z" + i, transform.eulerAngles.z);
-			num++;
+			GameObject trinket = (GameObject)a_obj_trinkets_in_play_area[i];
+			Transform trinket_transform = trinket.transform;
+			PlayerPrefs.SetInt(GameState.game_type + "_s_trink_set" + i, (int)trinket_values.x);
+			PlayerPrefs.SetInt(GameState.game_type + "_s_trink_member" + i, (int)trinket_values.y);
+			PlayerPrefs.SetFloat(GameState.game_type + "_s_trink_pos_x" + i, trinket_transform.position.x);
+			PlayerPrefs.SetFloat(GameState.game_type + "_s_trink_pos_y" + i, trinket_transform.position.y);
+			PlayerPrefs.SetFloat(GameState.game_type + "_s_trink_pos_z" + i, trinket_transform.position.z);
+			PlayerPrefs.SetFloat(GameState.game_type + "_s_trink_angle_x" + i, trinket_transform.eulerAngles.x);
+			PlayerPrefs.SetFloat(GameState.game_type + "_s_trink_angle_y" + i, trinket_transform.eulerAngles.y);
+			PlayerPrefs.SetFloat(GameState.game_type + "_s_trink_angle_z" + i, trinket_transform.eulerAngles.z);
+			saved_count++;
 		}
-		PlayerPrefs.SetInt(GameState.game_type + "_trinks_saved", num);
+		PlayerPrefs.SetInt(GameState.game_type + "_trinks_saved", saved_count);
 	}
 
 	public virtual void Load_Trinkets_In_Game()
@@ -744,20 +740,20 @@ public class CollectionsManager : MonoBehaviour
 
 	public virtual void Destroy_If_Out_Of_Bounds(UnityEngine.Transform trinket_transform)
 	{
-		bool flag = false;
+		bool out_of_bounds = false;
 		if (trinket_transform.position.x < LOAD_MIN_X || !(trinket_transform.position.x <= LOAD_MAX_X))
 		{
-			flag = true;
+			out_of_bounds = true;
 		}
 		if (trinket_transform.position.y < LOAD_MIN_Y || !(trinket_transform.position.y <= LOAD_MAX_Y))
 		{
-			flag = true;
+			out_of_bounds = true;
 		}
 		if (trinket_transform.position.z < LOAD_MIN_Z || !(trinket_transform.position.z <= LOAD_MAX_Z))
 		{
-			flag = true;
+			out_of_bounds = true;
 		}
-		if (flag)
+		if (out_of_bounds)
 		{
 			Remove_Trinket_From_Play(trinket_transform.gameObject);
 		}
