@@ -402,20 +402,20 @@ public class CollectionsManager : MonoBehaviour
 		UnityEngine.Object.Destroy(gameObject2.collider);
 		gameObject2.tag = "Untagged";
 		global::UnityEngine.Transform transform = gameObject2.transform;
-		int num = m_collection_script_of_object_being_displayed.m_collection_index;
-		int num2 = m_collection_script_of_object_being_displayed.m_object_on_display_index;
+		int collection_index = m_collection_script_of_object_being_displayed.m_collection_index;
+		int member_index = m_collection_script_of_object_being_displayed.m_object_on_display_index;
 		if (GameState.game_type == "Christmas")
 		{
-			if (num == SUGAR_COOKIES_INDEX)
+			if (collection_index == SUGAR_COOKIES_INDEX)
 			{
 			}
-			else if (num == FIGURINES_INDEX)
+			else if (collection_index == FIGURINES_INDEX)
 			{
 				transform.eulerAngles = new Vector3(300f, 170f, 8f);
 			}
-			else if (num == SANTA_SUIT_INDEX)
+			else if (collection_index == SANTA_SUIT_INDEX)
 			{
-				if (num2 == 0 || num2 == 1)
+				if (member_index == 0 || member_index == 1)
 				{
 					UnityEngine.Transform transform2 = transform.Find("SantaSuit_Art_A");
 					global::UnityEngine.Transform transform3 = transform.Find("SantaSuit_Art_B");
@@ -424,25 +424,25 @@ public class CollectionsManager : MonoBehaviour
 						transform2.renderer.material.renderQueue = 10000;
 						transform3.renderer.material.renderQueue = 10000;
 					}
-					if (num2 == 0)
+					if (member_index == 0)
 					{
 						transform.eulerAngles = new Vector3(330f, 0f, 0f);
 					}
-					else if (num2 == 1)
+					else if (member_index == 1)
 					{
 						transform.eulerAngles = new Vector3(35f, 300f, 320f);
 					}
 				}
-				else if (num2 == 3)
+				else if (member_index == 3)
 				{
 					transform.eulerAngles = new Vector3(10f, 260f, 285f);
 				}
 			}
-			else if (num == TREES_INDEX)
+			else if (collection_index == TREES_INDEX)
 			{
 				transform.localScale *= 0.7f;
 			}
-			else if (num == WREATH_INDEX)
+			else if (collection_index == WREATH_INDEX)
 			{
 				UnityEngine.Transform transform4 = transform.Find("Wreath_Art");
 				transform4.renderer.material.renderQueue = 10000;
@@ -452,7 +452,7 @@ public class CollectionsManager : MonoBehaviour
 				eulerAngles.z = num3;
 				transform.eulerAngles = eulerAngles;
 			}
-			else if (num == STARS_INDEX)
+			else if (collection_index == STARS_INDEX)
 			{
 				int num4 = -90;
 				global::UnityEngine.Vector3 eulerAngles2 = transform.eulerAngles;
@@ -464,20 +464,20 @@ public class CollectionsManager : MonoBehaviour
 					transform5.renderer.material.renderQueue = 10000;
 				}
 			}
-			else if (num == PRESENTS_INDEX)
+			else if (collection_index == PRESENTS_INDEX)
 			{
 				transform.eulerAngles = new Vector3(-50f, 0f, 10f);
 			}
 		}
-		else if (GameState.game_type == "Valentines" && num == RINGS_INDEX)
+		else if (GameState.game_type == "Valentines" && collection_index == RINGS_INDEX)
 		{
 			transform.eulerAngles = new Vector3(-45f, 0f, 0f);
 		}
 		else if (GameState.game_type == "Easter")
 		{
-			if (num == CHOCO_BUNNY_INDEX)
+			if (collection_index == CHOCO_BUNNY_INDEX)
 			{
-				if (num2 == 0)
+				if (member_index == 0)
 				{
 					transform.localScale *= 0.9f;
 					float num5 = transform.position.y - 0.05f;
@@ -485,7 +485,7 @@ public class CollectionsManager : MonoBehaviour
 					position.y = num5;
 					transform.position = position;
 				}
-				else if (num2 == 1)
+				else if (member_index == 1)
 				{
 					transform.eulerAngles = new Vector3(0f, 85f, 45f);
 					float num6 = transform.position.y - 0.06f;
@@ -493,7 +493,7 @@ public class CollectionsManager : MonoBehaviour
 					position2.y = num6;
 					transform.position = position2;
 				}
-				else if (num2 == 2)
+				else if (member_index == 2)
 				{
 					transform.eulerAngles = new Vector3(0f, 85f, 45f);
 					float num7 = transform.position.y - 0.04f;
@@ -501,7 +501,7 @@ public class CollectionsManager : MonoBehaviour
 					position3.y = num7;
 					transform.position = position3;
 				}
-				else if (num2 == 3)
+				else if (member_index == 3)
 				{
 					transform.eulerAngles = new Vector3(10f, 85f, 45f);
 					float num8 = transform.position.y - 0.04f;
@@ -510,7 +510,7 @@ public class CollectionsManager : MonoBehaviour
 					transform.position = position4;
 				}
 			}
-			else if (num == TULIPS_INDEX)
+			else if (collection_index == TULIPS_INDEX)
 			{
 				transform.localScale *= 1.3f;
 				float num9 = transform.position.y - 0.04f;
@@ -519,20 +519,20 @@ public class CollectionsManager : MonoBehaviour
 				transform.position = position5;
 				transform.eulerAngles = new Vector3(327f, 137f, 28f);
 			}
-			else if (num == EASTER_BASKET_INDEX)
+			else if (collection_index == EASTER_BASKET_INDEX)
 			{
-				if (num2 == 3)
+				if (member_index == 3)
 				{
 					transform.localScale *= 0.6f;
 				}
 			}
-			else if (num == EASTER_BUNNY_INDEX)
+			else if (collection_index == EASTER_BUNNY_INDEX)
 			{
-				if (num2 == 2)
+				if (member_index == 2)
 				{
 					transform.eulerAngles = new Vector3(38f, 323f, 335f);
 				}
-				else if (num2 == 3)
+				else if (member_index == 3)
 				{
 					transform.eulerAngles = new Vector3(31f, 308f, 326f);
 					transform.localScale *= 0.8f;
@@ -542,9 +542,9 @@ public class CollectionsManager : MonoBehaviour
 					transform.localScale *= 0.8f;
 				}
 			}
-			else if (num == CHOCO_BELL_INDEX)
+			else if (collection_index == CHOCO_BELL_INDEX)
 			{
-				if (num2 == 2)
+				if (member_index == 2)
 				{
 					transform.localScale *= 0.7f;
 				}

@@ -1206,7 +1206,7 @@ public class  GameState : MonoBehaviour
 	}
 	
 	public virtual void  Coins_Dropped_Limiting (){
-		m_dropped_coins_count = 4;
+		m_dropped_coins_count = MAX_COINS_DROPPED;
 		
 		for (int i = 0; i < a_coin_dropped_times.Length; i++) {
 			if (!(((Time.time - a_coin_dropped_times[i]) >= COIN_LIMIT_DURATION)))

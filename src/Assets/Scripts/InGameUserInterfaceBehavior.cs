@@ -190,7 +190,6 @@ public class InGameUserInterfaceBehavior : MonoBehaviour
 			if (!GameState.testing_in_editor)
 				touch = Input.GetTouch(0);
 			Ray touch_ray = Camera.main.ScreenPointToRay(InputTools.Get_Position(touch));
-			RaycastHit hit = new RaycastHit();
 			if (InputTools.Phase_is_Began(touch))
 			{
 				if (InputTools.Raycast_Hit_Something(touch))

@@ -494,7 +494,7 @@ public partial class Spawner : MonoBehaviour
 		{
 			int random_index = UnityEngine.Random.Range(0, this.m_gold_coins_in_game.length);
 			coin = (GameObject)this.m_gold_coins_in_game[random_index];
-			if (!((double)Mathf.Abs(coin.transform.position.x) <= 0.75))
+			if (!(Mathf.Abs(coin.transform.position.x) <= 0.75))
 			{
 				coin = (GameObject)this.Find_Coin_Not_On_Edge(random_index, true);
 			}
@@ -503,7 +503,7 @@ public partial class Spawner : MonoBehaviour
 		{
 			int random_box_index = UnityEngine.Random.Range(0, this.m_gold_coins_using_box_in_game.length);
 			coin = (GameObject)this.m_gold_coins_using_box_in_game[random_box_index];
-			if (!((double)Mathf.Abs(coin.transform.position.x) <= 0.75))
+			if (!(Mathf.Abs(coin.transform.position.x) <= 0.75))
 			{
 				coin = (GameObject)this.Find_Coin_Not_On_Edge(random_box_index, false);
 			}
@@ -561,7 +561,7 @@ public partial class Spawner : MonoBehaviour
 					break;
 				}
 				lookat = (GameObject)this.m_gold_coins_in_game[start_index];
-				if (!((double)Mathf.Abs(lookat.transform.position.x) <= 0.75))
+				if (!(Mathf.Abs(lookat.transform.position.x) <= 0.75))
 				{
 					continue;
 				}
@@ -585,7 +585,7 @@ public partial class Spawner : MonoBehaviour
 					break;
 				}
 				lookat = (GameObject)this.m_gold_coins_using_box_in_game[start_index];
-				if (!((double)Mathf.Abs(lookat.transform.position.x) <= 0.75))
+				if (!(Mathf.Abs(lookat.transform.position.x) <= 0.75))
 				{
 					continue;
 				}

@@ -1,4 +1,3 @@
-#pragma warning disable 109
 using System;
 using UnityEngine;
 
@@ -85,7 +84,6 @@ public class Pan_Player : MonoBehaviour
 		TEXT_TOTAL_COINS.renderer.material.color = Color.black;
 		TEXT_COIN_INCOME_POPUP.renderer.material.color = Color.black;
 		TEXT_COIN_INCOME_POPUP.renderer.material.renderQueue = 10000;
-		return;
 	}
 
 	public virtual void Spawned_First_Prize()
@@ -96,7 +94,6 @@ public class Pan_Player : MonoBehaviour
 			PlayerPrefs.SetInt(GameState.game_type + "_got_prize_once", 1);
 			Set_Bonus_Count_Requirement();
 		}
-		return;
 	}
 
 	public virtual void Set_Bonus_Count_Requirement()
@@ -109,7 +106,6 @@ public class Pan_Player : MonoBehaviour
 		{
 			m_bonus_count_requirement = 83;
 		}
-		return;
 	}
 
 	public virtual void OnTriggerEnter(Collider other_collider)
@@ -125,7 +121,7 @@ public class Pan_Player : MonoBehaviour
 			else
 			{
 				Apply_Special_Coin_Effect(coin_script.m_coin_type);
-				if (coin_script.m_coin_type == 4)
+				if (coin_script.m_coin_type == GameState.Silver_Coin_Index)
 				{
 					GameState.progression_script.Add_XP(Progression.silver_coin_xp);
 				}
@@ -159,7 +155,6 @@ public class Pan_Player : MonoBehaviour
 			GameState.sound_script.play_character_sfx("prize_recieved");
 			Prize_Message_Start();
 		}
-		return;
 	}
 
 	public virtual System.Collections.IEnumerator Pop_Up_Coin_Income(int amount)
@@ -214,7 +209,6 @@ public class Pan_Player : MonoBehaviour
 			scale = m_coin_text_default_size * m_coin_text_3_digit_multiplier;
 			TEXT_TOTAL_COINS.transform.localScale = new Vector3(scale, scale, scale);
 		}
-		return;
 	}
 
 	public virtual void Coin_Drop_Bonus(int coin_type)
@@ -229,7 +223,6 @@ public class Pan_Player : MonoBehaviour
 		{
 			m_coin_bonus_count = TRANS_BONUS_MESSAGES.Length;
 		}
-		return;
 	}
 
 	public virtual void Display_Coin_Bonus(int count, int coin_type)
@@ -263,7 +256,6 @@ public class Pan_Player : MonoBehaviour
 				}
 			}
 		}
-		return;
 	}
 
 	public virtual void Display_Special_Message(Transform transform_to_display)
@@ -287,7 +279,6 @@ public class Pan_Player : MonoBehaviour
 		m_special_recieved_message_trans = transform_to_display;
 		m_floating_special_message_up = true;
 		m_time_of_special_message_start = Time.time;
-		return;
 	}
 
 	public virtual void Apply_Coin_Bonus(int count)
@@ -303,7 +294,6 @@ public class Pan_Player : MonoBehaviour
 			m_bonus_count = 0;
 			Determine_Bonus_Type();
 		}
-		return;
 	}
 
 	public virtual void Determine_Bonus_Type()
@@ -350,7 +340,6 @@ public class Pan_Player : MonoBehaviour
 		}
 		drop_counter %= TRINKET_DROP_FREQUENCY;
 		PlayerPrefs.SetInt(GameState.game_type + "_special_drop_counter", drop_counter);
-		return;
 	}
 
 	public virtual void Apply_Special_Coin_Effect(int coin_type)
@@ -437,7 +426,6 @@ public class Pan_Player : MonoBehaviour
 			StartCoroutine_Auto(Add_Coin_To_Player(coin_value, false));
 			StartCoroutine_Auto(Pop_Up_Coin_Income(coin_value + 1));
 		}
-		return;
 	}
 
 	public virtual void Prize_Message_Start()
@@ -451,7 +439,6 @@ public class Pan_Player : MonoBehaviour
 		TRANS_PRIZE_MESSAGE.position = Camera.mainCamera.transform.position + Camera.mainCamera.transform.forward;
 		TRANS_PRIZE_MESSAGE.localScale = new Vector3(0f, 0f, 0f);
 		elapsed_time = 0f;
-		return;
 	}
 
 	public virtual void Update()

@@ -115,7 +115,6 @@ void  CheckForButtonPresses (){
 			touch = Input.GetTouch(0);
 
 		Ray CheckRaycast = Camera.main.ScreenPointToRay(InputTools.Get_Position(touch));
-		RaycastHit CheckHit = new RaycastHit();
 		if(InputTools.Phase_is_Began(touch))	
 		{
 			if(InputTools.Raycast_Hit_Something(touch))
