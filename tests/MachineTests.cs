@@ -24,8 +24,8 @@ public class MachineTests
 		Assert.Equal(-7f, CameraX);
 		Assert.Equal("You already have\nmore coins than the Coin\nRegeneration Limit.", Play.Text("Text_Coins_Gained"));
 		Assert.Equal(("9 Minutes", "30 Seconds", "40 Coins"), (Play.Text("Text_Offline_Rate"), Play.Text("Text_Online_Rate"), Play.Text("Text_Coin_Income_Rules_2")));
-		Play.Run("swipe Button_Continue 160 120"); // held over Continue, then off to Why: Continue goes back to black
-		Assert.Equal(Color.black, GameObject.Find("Button_Continue").renderer.material.color);
+		Play.Run("swipe Button_Continue 160 120"); // held over Continue, then off to Why: both go back to black
+		Assert.All(new[] { "Button_Continue", "Button_Why" }, button => Assert.Equal(Color.black, GameObject.Find(button).renderer.material.color));
 		Assert.Contains("Prompt_Why_Text", Play.Run("tap Button_Why", "show"));
 		Play.Run("tap Button_Continue");
 		Assert.Equal(0f, CameraX);
@@ -232,6 +232,8 @@ public class MachineTests
 	[InlineData(0, 1, 1, 0, 24 * 60)]
 	[InlineData(0, 2, 0, 0, 24 * 60)]
 	[InlineData(1, 1, 0, 0, 24 * 60)]
+	[InlineData(2, 0, 0, 0, 24 * 60)]
+	[InlineData(-1, 0, 0, 0, 24 * 60)]
 	public void Minutes_away_count_across_hours_and_days_up_to_one_day(int months, int days, int hours, int minutes, int passed)
 	{
 		TimeScript clock = Clock(() => Play.Logoff("Christmas", months, days, hours, minutes));

@@ -17,6 +17,7 @@ public static class Play
 		PlayerPrefs.DeleteAll();
 		IABAndroid.answerPaid = false;
 		Phone.background = false;
+		Screen.width = 480;
 		Screen.height = 800;
 		GameState.sound_is_on = 1;
 		GameState.should_show_ads = true;
@@ -45,7 +46,7 @@ public static class Play
 	public static void Logoff(string machine, int months, int days, int hours, int minutes)
 	{
 		DateTime now = DateTime.Now;
-		PlayerPrefs.SetInt(machine + "_logoff_month", now.Month - months);
+		PlayerPrefs.SetInt(machine + "_logoff_month", (now.Month - months + 11) % 12 + 1);
 		PlayerPrefs.SetInt(machine + "_logoff_day", now.Day - days);
 		PlayerPrefs.SetInt(machine + "_logoff_hour", now.Hour - hours);
 		PlayerPrefs.SetInt(machine + "_logoff_minute", now.Minute - minutes);

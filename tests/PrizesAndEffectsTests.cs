@@ -127,6 +127,7 @@ public class PrizesAndEffectsTests
 		Play.Start("Valentines");
 		Play.Run("tap Button_Continue", "wait 1");
 		for (int i = 0; i < 4; i++) Play.Run("tap Coin_Drop_Area", "wait 4");
+		Assert.Equal(0, PlayerPrefs.GetInt("Valentines_got_single-drop_tip_once"));
 		Assert.Contains("Tap quickly to drop", Play.Run("tap Coin_Drop_Area", "wait 1", "show"));
 		float time = Time.time;
 		Play.Run("wait 3");
@@ -171,6 +172,7 @@ public class PrizesAndEffectsTests
 		});
 		Assert.Equal((true, false, false), (On("Coin_Shower(Clone)"), On("Coin_Walls(Clone)"), On("Coin_Silver(Clone)")));
 		Assert.Equal((true, false, false), (On("Prize_Stars_1(Clone)"), On("Prize_Christmas_Trees_1(Clone)"), On("Prize_Bells_1(Clone)")));
+		Assert.Equal(1, GameState.collections_manager_script.a_indices_trinkets_in_play_area.length);
 		Play.Run("pause");
 		Assert.Equal((1, 1), (PlayerPrefs.GetInt("Christmas_sp_coins_saved"), PlayerPrefs.GetInt("Christmas_trinks_saved")));
 	}

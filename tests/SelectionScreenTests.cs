@@ -39,6 +39,8 @@ public class SelectionScreenTests
 		Assert.Equal("1 coin per 24 sec.", Play.Text("CoinRegenOnlineAmount"));
 		Assert.All(new[] { "IABAndroidManager", "AdMobAndroidManager", "TapjoyAndroidManager", "Flurry(Clone)" }, plugin => Assert.True(Seen(plugin)));
 		Assert.Equal(400, GameObject.Find("CoinsField").transform.childCount);
+		Play.Start("GameSelection", () => { Screen.width = 720; Screen.height = 1280; });
+		Assert.Equal(DEVICE_RESOLUTION.ATRIX_540x960, GameState.m_resolution);
 	}
 
 	[Fact]

@@ -701,11 +701,11 @@ public class CollectionsManager : MonoBehaviour
 			global::UnityEngine.Vector2 value = default(global::UnityEngine.Vector2);
 			value.x = sTools.Get_Pref(GameState.game_type + "_s_trink_set" + num2, 0);
 			value.y = sTools.Get_Pref(GameState.game_type + "_s_trink_member" + num2, 0);
-			a_indices_trinkets_in_play_area.Push(value);
 			if (!(value.x + 1f <= (float)COLLECTIONS_ARRAY.Length) || !(value.x >= 0f) || !(value.y + 1f <= (float)COLLECTIONS_ARRAY[(int)value.x].A_TRINKET_PREFABS.Length) || !(value.y >= 0f))
 			{
 				break;
 			}
+			a_indices_trinkets_in_play_area.Push(value);
 			GameObject gameObject = COLLECTIONS_ARRAY[(int)value.x].A_TRINKET_PREFABS[(int)value.y];
 			GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(gameObject, TRANS_TRINKET_SPAWN.position, TRANS_TRINKET_SPAWN.rotation);
 			a_obj_trinkets_in_play_area.Push(gameObject2);

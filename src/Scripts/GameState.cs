@@ -276,7 +276,7 @@ public class  GameState : MonoBehaviour
 		} else if ((width == 800 && height == 1280) || aspect_ratio == 0.625f) {
 			Debug.Log("Motorola XOOM 800x1280, AspectRatio: " + aspect_ratio);
 			m_resolution = DEVICE_RESOLUTION.XOOM_800x1280;				
-		} else if ((width == 540 && height == 960) || aspect_ratio == 0.625f) {
+		} else if ((width == 540 && height == 960) || aspect_ratio == 0.5625f) {
 			Debug.Log("Motorola Atrix 540x960, AspectRatio: " + aspect_ratio);
 			m_resolution = DEVICE_RESOLUTION.ATRIX_540x960;
 

@@ -46,6 +46,7 @@ public class ArrowPrompt : MonoBehaviour
 		}
 		
 		TEXT_MESSAGE.text = message;
+		TEXT_MESSAGE.transform.localScale = new Vector3(text_size, text_size, text_size);
 	}
 	
 	public virtual void Hide (bool destroy)

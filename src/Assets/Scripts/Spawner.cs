@@ -137,7 +137,7 @@ public partial class Spawner : MonoBehaviour
         special_coin.transform.localScale = scale_vec4;
         GameState.spawner_script.Add_New_Special_Coin(special_coin);
         GameState.spawner_script.Save_Special_Coins_In_Game();
-        Quaternion quaternion = new Quaternion(0f, 0f, 0f, 0f);
+        Quaternion quaternion = Quaternion.identity;
         if (GameState.game_type == "Christmas")
         {
             quaternion = Quaternion.Euler(-90f, 0f, 180f);
@@ -333,7 +333,7 @@ public partial class Spawner : MonoBehaviour
         GameObject coin = (GameObject)Instantiate(prefab, location, rotation_to_use);
         if (GameState.device_generation == 1 || GameState.device_generation == 2)
         {
-            coin.transform.localScale = (this.PREFAB_GOLD_COIN.transform.localScale + new Vector3(0.25f, 0.25f, 0.25f)) * 0.95f;
+            coin.transform.localScale = (prefab.transform.localScale + new Vector3(0.25f, 0.25f, 0.25f)) * 0.95f;
         }
 
         this.Add_New_Gold_Coin(coin, random_val == -1);

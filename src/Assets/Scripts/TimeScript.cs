@@ -36,19 +36,15 @@ public class TimeScript : MonoBehaviour {
 		System.DateTime dateTime = System.DateTime.Now;
 		int month_of_logoff = sTools.Get_Pref( GameState.game_type + "_logoff_month" , 0);
 		
-		if ( dateTime.Month == 1 && month_of_logoff == 12) {
-			return MAX_HOUR_DIFF*60;
-		}
-		
-
-		
-		int month_diff = dateTime.Month - month_of_logoff;
+		int month_diff = (dateTime.Month - month_of_logoff + 12) % 12; // a later month than now was last year's
 
 		
 		int day_diff = dateTime.Day - sTools.Get_Pref( GameState.game_type + "_logoff_day" , 0) ;
 		
 		if ( month_diff >= 1) {
-			return (day_diff != 0) ? MAX_HOUR_DIFF*60 : 0;
+			if ( month_diff >= 2 )
+				return MAX_HOUR_DIFF*60;
+			day_diff += System.DateTime.DaysInMonth( dateTime.Year, month_of_logoff ); // the days to the logoff month's end count too
 		}
 		
 		if ( day_diff >= 2 )

@@ -59,8 +59,8 @@ public class TutorialPopup : MonoBehaviour
                 else if (state_num == 1)
                 {
                     m_got_single_drop_tip_once = 1;
+                    PlayerPrefs.SetInt(GameState.game_type + "_got_single-drop_tip_once", 1);
                 }
-                PlayerPrefs.SetInt(GameState.game_type + "_got_single-drop_tip_once", 1);
                 if (numSingleDrops >= 5)
                 {
                     StartCoroutine_Auto(Display_SingleDrop_Tip());

@@ -153,6 +153,7 @@ public class WelcomeScreen : MonoBehaviour
                     else
                     {
                         Button_Cancel(m_down_button);
+                        Button_Cancel(InputTools.hit_object);
                     }
                 }
             }

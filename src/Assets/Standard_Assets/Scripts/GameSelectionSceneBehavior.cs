@@ -82,7 +82,7 @@ public class GameSelectionSceneBehavior : MonoBehaviour
 			print ( "Motorola XOOM 800x1280, AspectRatio: " + AspectRatio );
 			GameState.m_resolution = DEVICE_RESOLUTION.XOOM_800x1280;
 		}
-		else if ( resW == 540 && resH == 960 || AspectRatio == 0.625f )
+		else if ( resW == 540 && resH == 960 || AspectRatio == 0.5625f )
 		{
 			print ( "Motorola Atrix 540x960, AspectRatio: " + AspectRatio );
 			GameState.m_resolution = DEVICE_RESOLUTION.ATRIX_540x960;
